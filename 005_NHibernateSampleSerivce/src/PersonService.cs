@@ -1,0 +1,36 @@
+using NHibernate.Sample.Model;
+using NHibernate.Sample.Dao;
+
+namespace NHibernate.Sample.Serivce
+{
+    public class PersonService
+    {
+        /// <summary>
+        /// Created with the service, so every PersonService instance owns its own PersonDao rather
+        /// than sharing one.
+        /// </summary>
+        private PersonDao person = new PersonDao();
+
+        public object Save(Person p)
+        {
+            // Returns whatever identifier the data-access layer assigns, typed as object so any
+            // key type passes through.
+            return person.Save(p);
+        }
+
+        public void Update(Person p)
+        {
+            person.Update(p);          
+        }
+
+        public void Delete(Person p)
+        {
+            person.Delete(p);
+        }
+
+        public Person Get(object id)
+        {
+            return person.Get(id);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+using NHibernate.Sample.Data;
+using NHibernate.Sample.Model;
+
+namespace NHibernate.Sample.Business
+{
+	public class CustomerLogic
+	{
+		#region Retrivation Methods
+		public IList<Customer> GetAll()
+		{
+			// A new CustomerOperator is built on each call; no instance is kept between calls.
+			CustomerOperator op = new CustomerOperator();
+
+
+			// Returns the operator's list as is, with no filtering or copying here.
+			return op.GetAll();
+		}
+		#endregion
+	}
+}

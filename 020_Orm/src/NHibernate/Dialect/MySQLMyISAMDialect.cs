@@ -1,0 +1,18 @@
+namespace NHibernate.Dialect
+{
+	public class MySQLMyISAMDialect : MySQLDialect
+	{
+		public override string GetTableTypeString()
+		{
+			return " type=MyISAM";
+		}
+
+		/// <summary>
+		/// MyISAM tables keep no foreign keys, so there are no constraints to drop.
+		/// </summary>
+		public override bool DropConstraints
+		{
+			get { return false; }
+		}
+	}
+}
