@@ -2,7 +2,7 @@ namespace DataModel.Entities
 {
     using System;
     
-    using Iesi.Collections.Generic;
+    using System.Collections.Generic;
     
     
     /// <summary>

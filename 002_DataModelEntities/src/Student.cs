@@ -3,7 +3,7 @@ namespace DataModel.Entities
     using System;
     using System.Collections;
     
-    using Iesi.Collections.Generic;
+    using System.Collections.Generic;
     
     
     /// <summary>

@@ -39,7 +39,7 @@ namespace TELSALIA.Cricket.Web
             {
                 FixtureGridBind();
                  TeamService teamServ = new TeamService();
-                IEnumerable<Team> teams = teamServ.GetAll();
+                IEnumerable<Entities.Team> teams = teamServ.GetAll();
                 DropDownList_TeamA.DataSource = teams.Select(team => team);
                 DropDownList_TeamA.DataTextField = "Name";
                 DropDownList_TeamA.DataValueField = "Id";
@@ -57,17 +57,17 @@ namespace TELSALIA.Cricket.Web
         public void FixtureGridBind()
         {
             MatchService matchServ = new MatchService();
-            List<Match> matchList = matchServ.GetAllMatches().ToList();
+            List<Entities.Match> matchList = matchServ.GetAllMatches().ToList();
             // Earliest match first; the grid row order, and so the row a click selects, follows
             // this sort.
             matchList.Sort((x, y) => DateTime.Compare(x.Date, y.Date));
             List<Fixture> fixtures = new List<Fixture>();
             TeamService teamService = new TeamService();
 
-            foreach (Match match in matchList)
+            foreach (Entities.Match match in matchList)
             {
-                Team t1 = teamService.GetById(match.TeamA);
-                Team t2 = teamService.GetById(match.TeamB);
+                Entities.Team t1 = teamService.GetById(match.TeamA);
+                Entities.Team t2 = teamService.GetById(match.TeamB);
                 // Matches whose team ids no longer resolve are left out of the list.
                 if (t1 != null && t2 != null)
                 {
@@ -139,7 +139,7 @@ namespace TELSALIA.Cricket.Web
                 }
                 else
                 {
-                    Match match = new Match
+                    Entities.Match match = new Entities.Match
                     {
                         Date = DateTime.ParseExact(date, "dd-MM-yyyy HH:mm", null),
                         TeamA = idTeamA,

@@ -55,7 +55,7 @@ namespace TELSALIA.Cricket.Web
         }
        
 
-        private List<TeamPoints> GetGroupWiseTable(Group group, List<Team> teams, List<MatchTeam> matchTeams)
+        private List<TeamPoints> GetGroupWiseTable(Group group, List<Entities.Team> teams, List<MatchTeam> matchTeams)
         {        
             var teamPointsList = new List<TeamPoints>();
             var filteredTeamList = teams.Where(t => t.Group == group.Id).ToList();
