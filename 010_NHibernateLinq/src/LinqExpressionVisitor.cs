@@ -34,10 +34,11 @@ namespace NHibernate.Linq
 			Type actiontype;
 			foreach (ExpressionType expressionType in System.Enum.GetValues(typeof(ExpressionType)))
 			{
-				// Every ExpressionType value needs a public method named "Visit" + name +
-				// "Expression", or construction fails. A subclass adding a same-named overload
-				// makes this lookup ambiguous and throws.
+				// A node kind without a public method named "Visit" + name + "Expression" is left
+				// out of the map. A subclass adding a same-named overload makes this lookup
+				// ambiguous and throws.
 				visitmethod = this.GetType().GetMethod("Visit" + expressionType + "Expression");
+				if (visitmethod == null) continue;
 				// the signature of the method varies
 				actiontype = typeof(Action<>).MakeGenericType(visitmethod.GetParameters()[0].ParameterType);
 				// The delegate is bound to this instance, and the virtual method is looked up on
@@ -95,14 +96,14 @@ namespace NHibernate.Linq
 		public virtual void VisitNegateExpression(UnaryExpression expr) { }
 		public virtual void VisitNegateCheckedExpression(UnaryExpression expr) { }
 		public virtual void VisitNewExpression(NewExpression expr) { }
-		public virtual void VisitNewArrayBoundsExpression(MethodCallExpression expr) { }
-		public virtual void VisitNewArrayInitExpression(MethodCallExpression expr) { }
+		public virtual void VisitNewArrayBoundsExpression(NewArrayExpression expr) { }
+		public virtual void VisitNewArrayInitExpression(NewArrayExpression expr) { }
 		public virtual void VisitNotExpression(UnaryExpression expr) { }
 		public virtual void VisitNotEqualExpression(BinaryExpression expr) { }
 		public virtual void VisitOrExpression(BinaryExpression expr) { }
 		public virtual void VisitOrElseExpression(BinaryExpression expr) { }
 		public virtual void VisitParameterExpression(ParameterExpression expr) { }
-		public virtual void VisitPowerExpression(UnaryExpression expr) { }
+		public virtual void VisitPowerExpression(BinaryExpression expr) { }
 		public virtual void VisitQuoteExpression(UnaryExpression expr) { }
 		public virtual void VisitRightShiftExpression(BinaryExpression expr) { }
 		public virtual void VisitSubtractExpression(BinaryExpression expr) { }
