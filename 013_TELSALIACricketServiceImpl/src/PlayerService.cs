@@ -94,7 +94,7 @@ namespace TELSALIA.Cricket.Service.Impl
         }
 
         /// <summary>
-        /// Exact equality on "DateTime", so a match is found only when its stored value equals the
+        /// Exact equality on "Date", so a match is found only when its stored value equals the
         /// argument to the stored precision, time of day included.
         /// </summary>
         public IEnumerable<Match> GetByDate(DateTime date)
@@ -102,7 +102,7 @@ namespace TELSALIA.Cricket.Service.Impl
             using (var session = NHibernateHelper<Match>.OpenSession())
             {
                 IList<Match> matches = session.CreateCriteria(typeof(Match))
-                 .Add(Restrictions.Eq("DateTime", date))
+                 .Add(Restrictions.Eq("Date", date))
                  .List<Match>();
                 return matches;
             }
