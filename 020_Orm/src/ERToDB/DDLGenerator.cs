@@ -88,7 +88,7 @@ namespace ERToDB
             foreach (ERElement element in model.Elements)
             {
                 // Without ALTER TABLE support foreign keys are left out.
-                if (element is ERForeignKey && dia.HasAlterTable)
+                if (element is ERForeignKey && dia.SupportsForeignKeyConstraintInAlterTable)
                 {
                     string fkSql = _foreignKeyDDLGenerator.GenerateDDL((ERForeignKey)element, dia);
                     if (fkSql != null)
@@ -165,7 +165,7 @@ namespace ERToDB
                 {
                     foreach (ERElement element in model.Elements)
                     {
-                        if (element is ERForeignKey && dia.HasAlterTable)
+                        if (element is ERForeignKey && dia.SupportsForeignKeyConstraintInAlterTable)
                         {
                             ERForeignKey fk = element as ERForeignKey;
                             String fkDropSql = _foreignKeyDDLGenerator.GenerateDropSQL(fk, dia, DDLGeneratorUtil.QuoteName(fk.GetName(), dia, model.getQuoteSQLIdentifier()));
@@ -271,7 +271,7 @@ namespace ERToDB
                 {
                     foreach (ERElement element in model.Elements)
                     {
-                        // Unlike DropSchema, HasAlterTable is not checked and null results are
+                        // Unlike DropSchema, SupportsForeignKeyConstraintInAlterTable is not checked and null results are
                         // added too.
                         if (element is ERForeignKey)
                         {
@@ -418,7 +418,7 @@ namespace ERToDB
                     // The foreign key is looked up by name among the referenced table's
                     // constraints; it is added when that table or constraint is missing.
                     DataTable f2 = util.GetDataTable(conn, f1.ReferencedSchema, f1.ReferencedTable, dia, model);
-                    if (dia.HasAlterTable)
+                    if (dia.SupportsForeignKeyConstraintInAlterTable)
                     {
                         if (f2 == null || f2.Constraints[f1.GetName()] == null)
                         {
@@ -549,9 +549,9 @@ namespace ERToDB
         /// </summary>
         private bool NeedTableForGenerator(string aStrategy, Dialect aDialect)
         {
-            if (aStrategy.Equals(ERModelConstants.IDG_HILO)
-                || aStrategy.Equals(ERModelConstants.IDG_SEQUENCE)
-                || aStrategy.Equals(ERModelConstants.IDG_SEQ_HILO))
+            if (aStrategy.Equals(ERModel.ERModelConstants.IDG_HILO)
+                || aStrategy.Equals(ERModel.ERModelConstants.IDG_SEQUENCE)
+                || aStrategy.Equals(ERModel.ERModelConstants.IDG_SEQ_HILO))
             {
                 return true;
             }
@@ -562,7 +562,7 @@ namespace ERToDB
         {
             if (aStrategy.Equals("sequence"))
             {
-                return aDialect.GetCreateSequenceStrings(aGeneratorKey);
+                return aDialect.GetCreateSequenceStrings(aGeneratorKey, 1, 1);
             }
             else if (aStrategy.Equals("hilo") || aStrategy.Equals("seqhilo"))
             {

@@ -1,5 +1,6 @@
 using System.Text;
 using ERModel;
+using Orm.Util;
 using NHibernate.Dialect;
 
 namespace ERToDB

@@ -64,7 +64,7 @@ namespace ERToDB
 			{
 				return new OracleDecorator();
 			}
-			else if (aDialect is SybaseDialect)
+			else if (aDialect is SybaseASE15Dialect)
 			{
 				return new SybaseDecorator();
 			}

@@ -131,7 +131,7 @@ namespace ERToDB
                 }
                 if (connection != null)
                 {
-                    provider.CloseConnection(connection);
+                    provider.CloseConnection((System.Data.Common.DbConnection)connection);
                     provider.Dispose();
                 }
                 if (scriptFile != null)

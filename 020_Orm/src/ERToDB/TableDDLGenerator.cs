@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using NHibernate.Dialect;
 using ERModel;
+using Orm.Util;
 using Ormtypemapper;
 
 
@@ -223,7 +224,7 @@ namespace ERToDB
                 buf.Append(dialect.GetTableComment(entity.Comment));
             }
             //add table type.
-            buf.Append(dialect.GetTableTypeString());
+            buf.Append(dialect.TableTypeString);
             //add other clause.
             if (entity.ExtraDDLClause != null && entity.ExtraDDLClause.Length > 0)
             {
@@ -277,7 +278,7 @@ namespace ERToDB
         private bool IsIdentityColumn(ERColumn column,Dialect dialect)
         {
             string idGenerator = DDLGeneratorUtil.GetIDGenerator(column.IdGenerator, dialect, DBTypeUtil.isIntType(column.Type));
-            return (idGenerator != null) && idGenerator.Equals(ERModelConstants.IDG_IDENTITY);
+            return (idGenerator != null) && idGenerator.Equals(ERModel.ERModelConstants.IDG_IDENTITY);
         }
 
         //get String representation of the type of column specified with.

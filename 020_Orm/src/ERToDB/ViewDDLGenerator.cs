@@ -1,6 +1,7 @@
 using System;
 using NHibernate.Dialect;
 using ERModel;
+using Orm.Util;
 
 namespace ERToDB
 {

@@ -148,7 +148,7 @@ namespace Orm
 			if (identifier.IdentifierGeneratorStrategy.Equals("native"))
 			{
                 // The last argument is true only for Int16, Int32 and Int64 identifiers.
-                string strategy = DDLGeneratorUtil.GETIDGererator("native", dialet, isIntLongShort(identifier.Type.Name));
+                string strategy = DDLGeneratorUtil.GetIDGenerator("native", dialet, isIntLongShort(identifier.Type.Name));
 
 				identifier.IdentifierGeneratorStrategy = strategy;
 				if (strategy.Equals("assigned"))

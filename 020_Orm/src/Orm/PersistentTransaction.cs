@@ -121,7 +121,7 @@ namespace Orm
 		{
 			try
 			{
-				this._transaction.Enlist(command);
+				this._transaction.Enlist((System.Data.Common.DbCommand)command);
 			}
 			catch(NHibernate.HibernateException ex)
 			{

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using ERModel;
+using Orm.Util;
 using NHibernate.Dialect;
 
 namespace ERToDB.DataSet

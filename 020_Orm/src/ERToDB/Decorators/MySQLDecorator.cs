@@ -1,6 +1,7 @@
 using System.Text;
 using NHibernate.Dialect;
 using ERModel;
+using Orm.Util;
 
 namespace ERToDB.Decorators
 {

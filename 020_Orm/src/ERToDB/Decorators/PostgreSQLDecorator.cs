@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Orm.Util;
 
 namespace ERToDB.Decorators
 {

@@ -1,6 +1,7 @@
 using System.Collections;
 using NHibernate.Dialect;
 
+using Orm.Util;
 
 namespace ERToDB.Decorators
 {

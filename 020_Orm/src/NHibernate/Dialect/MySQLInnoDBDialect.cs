@@ -7,11 +7,14 @@ namespace NHibernate.Dialect
 	/// </summary>
 	public class MySQLInnoDBDialect : MySQLDialect
 	{
-		public override string GetTableTypeString()
+		public override string TableTypeString
 		{
+			get
+			{
 			// The leading space matters because the string is appended right after the table
 			// definition.
 			return " type=InnoDB";
+			}
 		}
 	}
 }

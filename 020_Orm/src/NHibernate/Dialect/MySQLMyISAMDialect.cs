@@ -2,9 +2,12 @@ namespace NHibernate.Dialect
 {
 	public class MySQLMyISAMDialect : MySQLDialect
 	{
-		public override string GetTableTypeString()
+		public override string TableTypeString
 		{
+			get
+			{
 			return " type=MyISAM";
+			}
 		}
 
 		/// <summary>

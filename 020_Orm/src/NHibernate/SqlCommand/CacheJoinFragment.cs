@@ -9,7 +9,7 @@ namespace NHibernate.SqlCommand
 		/// Full outer joins are rejected before anything is appended; every other join type goes to
 		/// the ANSI fragment unchanged.
 		/// </summary>
-		public override void AddJoin(string tableName, string alias, string[] fkColumns, string[]pkColumns, JoinType joinType, string on)
+		public override void AddJoin(string tableName, string alias, string[] fkColumns, string[]pkColumns, JoinType joinType, SqlString on)
 		{
 			if (joinType == JoinType.FullJoin)
 			{	

@@ -9,6 +9,6 @@ namespace NHibernate.Util
 	{
 		/// <param name="name"> A type name with a single assembly name.</param> 
 		/// @return null, or the <see cref="System.Type" /> with the specified name. 
-		Type TypeFromAssembly(AssemblyQualifiedTypeName name);
+		System.Type TypeFromAssembly(AssemblyQualifiedTypeName name);
 	}
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 using Iesi.Collections.Generic;
 using NHibernate;
 using NHibernate.SqlCommand;
@@ -77,6 +79,46 @@ namespace Orm.Criteria
             return _criteria.UniqueResult<T>();
         }
 
+        public Task<IList> ListAsync(CancellationToken cancellationToken = default(CancellationToken))
+        {
+            return _criteria.ListAsync(cancellationToken);
+        }
+
+        public Task ListAsync(IList results, CancellationToken cancellationToken = default(CancellationToken))
+        {
+            return _criteria.ListAsync(results, cancellationToken);
+        }
+
+        public Task<IList<T>> ListAsync<T>(CancellationToken cancellationToken = default(CancellationToken))
+        {
+            return _criteria.ListAsync<T>(cancellationToken);
+        }
+
+        public Task<T> UniqueResultAsync<T>(CancellationToken cancellationToken = default(CancellationToken))
+        {
+            return _criteria.UniqueResultAsync<T>(cancellationToken);
+        }
+
+        public Task<object> UniqueResultAsync(CancellationToken cancellationToken = default(CancellationToken))
+        {
+            return _criteria.UniqueResultAsync(cancellationToken);
+        }
+
+        public bool IsReadOnlyInitialized
+        {
+            get { return _criteria.IsReadOnlyInitialized; }
+        }
+
+        public bool IsReadOnly
+        {
+            get { return _criteria.IsReadOnly; }
+        }
+
+        public ICriteria SetReadOnly(bool readOnly)
+        {
+            return _criteria.SetReadOnly(readOnly);
+        }
+
         public ICriteria SetFetchMode(string associationPath, FetchMode mode)
         {
             return _criteria.SetFetchMode(associationPath, mode);
@@ -109,6 +151,16 @@ namespace Orm.Criteria
         public ICriteria CreateAlias(string associationPath, string alias, JoinType joinType)
         {
             return _criteria.CreateAlias(associationPath, alias, joinType);
+        }
+
+        public ICriteria CreateAlias(string associationPath, string alias, JoinType joinType, ICriterion withClause)
+        {
+            return _criteria.CreateAlias(associationPath, alias, joinType, withClause);
+        }
+
+        public ICriteria CreateCriteria(string associationPath, string alias, JoinType joinType, ICriterion withClause)
+        {
+            return _criteria.CreateCriteria(associationPath, alias, joinType, withClause);
         }
 
         public ICriteria CreateCriteria(string associationPath)
@@ -184,7 +236,7 @@ namespace Orm.Criteria
             return _criteria.SetCacheMode(cacheMode);
         }
 
-        public IEnumerable<T> Future<T>()
+        public IFutureEnumerable<T> Future<T>()
         {
             return _criteria.Future<T>();
         }

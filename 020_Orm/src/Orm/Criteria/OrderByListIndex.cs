@@ -43,7 +43,7 @@ namespace Orm.Criteria {
                 throw new HibernateException("Invalid entity :" + _entityClass);
             }
 
-            Property property = persistentClass.GetProperty(_propertyName);
+            NHibernate.Mapping.Property property = persistentClass.GetProperty(_propertyName);
             if (property == null) {
                 throw new HibernateException("Invalid property :" + _propertyName);
             }

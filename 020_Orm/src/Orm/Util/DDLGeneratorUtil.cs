@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using ERModel;
 using log4net;
 using NHibernate.Dialect;
@@ -59,7 +60,7 @@ namespace Orm.Util
 		/// on dialect support. Non-integer keys become assigned. Any other strategy is returned
 		/// unchanged.
 		/// </summary>
-		public  static string GETIDGererator(string strategy, Dialect dialect,Boolean isInt)
+		public  static string GetIDGenerator(string strategy, Dialect dialect,Boolean isInt)
 		{
 			if (strategy.Equals(ERModelConstants.IDG_NATIVE))
 			{
@@ -84,6 +85,42 @@ namespace Orm.Util
 				}
 			}
             return strategy;
+		}
+
+		/// <summary>
+		/// Quote mode yes always quotes and auto quotes SQL reserved words and names that are not
+		/// plain identifiers; no, or a mode never set, quotes nothing.
+		/// </summary>
+		public static bool isQuote(string name, Dialect dialect, int quoteSQL)
+		{
+			if (quoteSQL == ERModel.ERModel.QUOTE_SQL_YES)
+			{
+				return true;
+			}
+			return quoteSQL == ERModel.ERModel.QUOTE_SQL_AUTO &&
+				(ERToDB.SQLReservedWordChecker.getInstance().isReservedWord(name) || !Regex.IsMatch(name, "^[A-Za-z_][A-Za-z0-9_]*$"));
+		}
+
+		public static string QuoteName(string name, Dialect dialect, int quoteSQL)
+		{
+			return isQuote(name, dialect, quoteSQL) ? dialect.OpenQuote + name + dialect.CloseQuote : name;
+		}
+
+		/// <summary>
+		/// "schema.name" with each part quoted by itself, or the name alone when there is no schema.
+		/// </summary>
+		public static string GetQualifiedName(string schema, string name, Dialect dialect, int quoteSQL)
+		{
+			string quotedName = QuoteName(name, dialect, quoteSQL);
+			return schema == null ? quotedName : QuoteName(schema, dialect, quoteSQL) + "." + quotedName;
+		}
+
+		/// <summary>
+		/// The column of a hilo generator table, named as NHibernate's hilo generator reads it.
+		/// </summary>
+		public static string GetDefaultIDTableColumnName()
+		{
+			return "next_hi";
 		}
 
 	

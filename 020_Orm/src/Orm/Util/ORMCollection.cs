@@ -7,7 +7,6 @@ using NHibernate.Cfg;
 using NHibernate.Cfg.XmlHbmBinding;
 using NHibernate.Dialect;
 using NHibernate.Tool.hbm2ddl;
-using Castle.DynamicProxy;
 
 namespace Orm.Util
 {
@@ -299,7 +298,7 @@ namespace Orm
 		{
 			try
 			{
-				return this._session.CreateSQLQuery(sql, returnAlias, returnClass);
+				return this._session.CreateSQLQuery(sql).AddEntity(returnAlias, returnClass);
 			}
 			catch(NHibernate.HibernateException ex)
 			{
@@ -311,7 +310,12 @@ namespace Orm
 		{
 			try
 			{
-				return this._session.CreateSQLQuery(sql, returnAliases, returnClasses);
+				NHibernate.ISQLQuery query = this._session.CreateSQLQuery(sql);
+				for (int i = 0; i < returnAliases.Length; i++)
+				{
+					query.AddEntity(returnAliases[i], returnClasses[i]);
+				}
+				return query;
 			}
 			catch(NHibernate.HibernateException ex)
 			{
@@ -566,7 +570,7 @@ namespace Orm
 		{
 			try
 			{
-				this._session.Reconnect(connection);
+				this._session.Reconnect((System.Data.Common.DbConnection)connection);
 			}
 			catch(NHibernate.HibernateException ex)
 			{
@@ -638,7 +642,7 @@ namespace Orm
 		{
 			try
 			{
-				return this._session.SaveOrUpdateCopy(obj);
+				return this._session.Merge(obj);
 			}
 			catch(NHibernate.HibernateException ex)
 			{
@@ -650,7 +654,8 @@ namespace Orm
 		{
 			try
 			{
-				return this._session.SaveOrUpdateCopy(obj, id);
+				this._session.SessionFactory.GetClassMetadata(obj.GetType()).SetIdentifier(obj, id);
+				return this._session.Merge(obj);
 			}
 			catch(NHibernate.HibernateException ex)
 			{

@@ -139,13 +139,13 @@ namespace Orm.Util
 			return base.FindDirty(entity, id, currentState, previousState, propertyNames, types);
 		}
 
-		public override object Instantiate(string clazz, EntityMode entityMode, object id)
+		public override object Instantiate(string clazz, object id)
 		{
 			if (_userInterceptor != null)
 			{
-				return _userInterceptor.Instantiate(clazz, entityMode, id);
+				return _userInterceptor.Instantiate(clazz, id);
 			}
-			return base.Instantiate(clazz, entityMode, id);
+			return base.Instantiate(clazz, id);
 		}
 
 		public override void OnDelete(object entity, object id, object[] state, string[] propertyNames, IType[] types)

@@ -41,7 +41,7 @@ namespace Orm.Util
 		{
 			try
 			{					
-				return _sessionFactory.OpenSession(conn, _interceptor);
+				return _sessionFactory.WithOptions().Connection((System.Data.Common.DbConnection)conn).Interceptor(_interceptor).OpenSession();
 			}
 			catch (HibernateException e)
 			{
