@@ -136,7 +136,9 @@ namespace ERToDB
                 if (element is ERColumn)
                 {
                     ERColumn column = element as ERColumn;
-                    if (column.PrimaryKey)
+                    // An identity column whose dialect declares the key in the identity string
+                    // itself (SQLite) is left out here.
+                    if (column.PrimaryKey && (dialect.GenerateTablePrimaryKeyConstraintForIdentityColumn || !IsIdentityColumn(column, dialect)))
                     {
                         if (!hasPK)
                         {
