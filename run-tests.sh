@@ -14,7 +14,13 @@ run() { # folder with the test assembly, assembly name
 rm -f 011_DALTest/bin/Debug/dal.db
 sqlite3 011_DALTest/bin/Debug/dal.db < 011_DALTest/data/fixture.sql
 run 011_DALTest/bin/Debug DALTest.dll
-[ -d tests ] && run tests/bin/Debug Backend.Tests.dll
+# The cricket site, with a new database, for the web tests; stopped by the ids it started.
+site_run=$(mktemp -d)
+rm -f 014_TELSALIACricketWeb/App_Data/cricket.db
+PORT=18014 FCGI_PORT=19014 RUN_DIR=$site_run bash 014_TELSALIACricketWeb/start.sh
+export CRICKET_SITE=http://127.0.0.1:18014/
+run tests/bin/Debug Backend.Tests.dll
+kill $(cat "$site_run/fastcgi.pid" "$site_run/nginx.pid") 2>/dev/null
 python3 - "${results[@]}" <<'PY'
 import sys, xml.etree.ElementTree as ET
 passed = failed = 0
