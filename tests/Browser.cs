@@ -49,13 +49,15 @@ namespace Backend.Tests
 
         public Browser Click(string button, params string[] fields)
         {
-            return Post(Fields(fields, button, "x"));
+            var form = new Dictionary<string, string> { { button, "x" } };
+            for (int i = 0; i + 1 < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
+            return Post(form);
         }
 
         /// <summary>A link button or a grid row posts back through __doPostBack.</summary>
-        public Browser PostBack(string target, string argument = "", params string[] fields)
+        public Browser PostBack(string target, string argument = "")
         {
-            return Post(Fields(fields), target, argument);
+            return Post(new Dictionary<string, string>(), target, argument);
         }
 
         /// <summary>Selects the row of a grid that shows the given text, as a click on it does.</summary>
@@ -64,7 +66,7 @@ namespace Backend.Tests
             return PostBack(grid, "Select$" + RowIndex(grid, text));
         }
 
-        public int RowIndex(string grid, string text)
+        private int RowIndex(string grid, string text)
         {
             var rows = Rows(grid);
             var index = rows.FindIndex(r => r.Contains(text));
@@ -110,14 +112,6 @@ namespace Backend.Tests
         {
             var list = Regex.Match(Html, "<select[^>]*name=\"" + select + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
             return Regex.Match(list, "<option[^>]*value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</option>").Groups[1].Value;
-        }
-
-        private static Dictionary<string, string> Fields(string[] pairs, params string[] more)
-        {
-            var fields = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            for (int i = 0; i + 1 < more.Length; i += 2) fields[more[i]] = more[i + 1];
-            return fields;
         }
 
         private static string Attribute(string tag, string name)
