@@ -129,7 +129,8 @@ namespace Backend.Tests
         public void MatchPageKeepsScoresAndStatsAndThePointsTableCountsThem()
         {
             var browser = TeamsInGroup("Group A", "Bulls", "Bears");
-            var match = browser.Get("Match.aspx?id=" + Fixture(browser, "Bulls", "Bears"));
+            var page = "Match.aspx?id=" + Fixture(browser, "Bulls", "Bears");
+            var match = browser.Get(page);
             Assert.AreEqual("Bulls", match.Text("Label_TeamA"));
 
             var captain = match.Option("DropDownList_TeamA", "Bulls captain");
@@ -141,16 +142,17 @@ namespace Backend.Tests
 
             match.Click("Button_TeamAStats", "TextBox_TeamAExtras", "5", "TextBox_TeamAOversPlayed", "20", "TextBox_TeamAWickets", "3",
                 "TextBox_TeamATotalRuns", "150", "Winner", "RadioButton_TeamAWinner");
-            match.Click("Button_TeamBStats", "TextBox_TeamBExtras", "2", "TextBox_TeamBOversPlayed", "20", "TextBox_TeamBWickets", "8",
+            match.Click("Button_TeamBStats", "TextBox_TeamBExtras", "2", "TextBox_TeamBOversPlayed", "19.4", "TextBox_TeamBWickets", "8",
                 "TextBox_TeamBTotalRuns", "120");
             Assert.AreEqual("Bulls(Winner)", match.Text("Label_TeamA"));
             Assert.AreEqual("150", match.Text("Label_TeamATotalRuns"));
+            Assert.AreEqual("19.4", browser.Get(page).Text("Label_TeamBTotalOvers"));
 
             CollectionAssert.Contains(browser.Get("Fixtures.aspx").Rows("MatchGrid"), "Bulls -vs- Bears|02 Mar 2013 - 02:30 PM|Bulls|");
             var table = browser.Get("PointsTable.aspx");
             Assert.AreEqual("Group A", table.Text("Label_GroupA"));
-            CollectionAssert.Contains(table.Rows("GroupAGrid"), "Bulls|2|1.5|1|1|0");
-            CollectionAssert.Contains(table.Rows("GroupAGrid"), "Bears|0|-1.5|1|0|1");
+            CollectionAssert.Contains(table.Rows("GroupAGrid"), "Bulls|2|1.314|1|1|0");
+            CollectionAssert.Contains(table.Rows("GroupAGrid"), "Bears|0|-1.314|1|0|1");
         }
     }
 }
