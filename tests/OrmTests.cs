@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using ERModel.Handler;
 using ERToDB;
 using NHibernate.Dialect;
 using NUnit.Framework;
 using Orm;
+using Orm.Cfg;
 using Orm.Criteria;
 using Orm.Util;
 using Ormtypemapper;
@@ -170,6 +172,44 @@ namespace Backend.Tests
             Assert.AreEqual(1, new OrderCriteria(manager.GetSession()).List().Count);
             manager.DisposePersistentManager();
             Assert.IsFalse(first.IsOpen);
+        }
+
+        /// <summary>A generated manager that passes the caller's connection setting on.</summary>
+        private class ShopManagerWithSetting : PersistentManager
+        {
+            public ShopManagerWithSetting(DotNetConnectionSetting setting) : base(setting, SessionType.APP_BASE)
+            {
+            }
+
+            public override string GetProjectName()
+            {
+                return "Shop";
+            }
+
+            public override Assembly GetAssembly()
+            {
+                return typeof(ShopPersistentManager).Assembly;
+            }
+        }
+
+        [Test]
+        public void AConnectionSettingPutsTheDatabaseWhereItNames()
+        {
+            var file = Path.Combine(Folders.Fresh("020_Orm/example", "ormmapping/Shop.erd.xml"), "own.db");
+            System.Environment.CurrentDirectory = Directory.CreateDirectory(Path.GetDirectoryName(file) + "/bin/Debug").FullName;
+            var manager = new ShopManagerWithSetting(new DotNetConnectionSetting
+            {
+                ConnectionProvider = "NHibernate.Connection.DriverConnectionProvider",
+                Dialect = "NHibernate.Dialect.SQLiteDialect",
+                DriverClass = "NHibernate.Driver.MonoSqliteDriver, Stubs",
+                ConnectionString = "Data Source=" + file + ";Version=3"
+            });
+            ORMDatabaseInitiator.CreateSchema(manager);
+            manager.SaveObject(new Order { Customer = "Dora" });
+            manager.DisposePersistentManager();
+
+            Assert.AreEqual("Dora", Folders.Run("sqlite3", file + " \"select Customer from [Order]\"").Trim());
+            Assert.IsFalse(File.Exists("cricket.db"));
         }
 
         [Test]

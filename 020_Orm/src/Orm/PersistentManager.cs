@@ -81,10 +81,10 @@ namespace Orm
 			// ResolveNativeIDGenerators, which reads the dialect from these properties.
 			if (connectionSetting != null)
 			{
-				_cfg.SetProperty("hibernate.connection.provider", connectionSetting.ConnectionProvider);
-				_cfg.SetProperty("hibernate.dialect", connectionSetting.Dialect);
-				_cfg.SetProperty("hibernate.connection.driver_class", connectionSetting.DriverClass);
-				_cfg.SetProperty("hibernate.connection.connection_string", connectionSetting.ConnectionString);
+				_cfg.SetProperty("connection.provider", connectionSetting.ConnectionProvider);
+				_cfg.SetProperty("dialect", connectionSetting.Dialect);
+				_cfg.SetProperty("connection.driver_class", connectionSetting.DriverClass);
+				_cfg.SetProperty("connection.connection_string", connectionSetting.ConnectionString);
 			}
 
 			// Runs before any session controller is built from _cfg, so the rewritten generators

@@ -166,7 +166,7 @@ namespace Orm
 		}
 		virtual protected void Initialize(NHibernate.Cfg.Configuration cfg)
 		{			
-			string dialect = cfg.GetProperty("hibernate.dialect");
+			string dialect = cfg.GetProperty("dialect");
 			if(dialect != null)
 			{
 				// Only these two SQL Server dialects are checked. The property must be exactly
