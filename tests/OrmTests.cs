@@ -26,12 +26,18 @@ namespace Backend.Tests
 
         /// <summary>
         /// A fresh folder holding ormmapping/Shop.erd.xml, with bin/Debug below it as the working
-        /// folder, where the manager reads the model (../../ormmapping) and keeps its database.
+        /// folder, where a manager reads the model (../../ormmapping) and keeps its database.
         /// </summary>
-        private static ShopPersistentManager NewManager(PersistentManager.SessionType type)
+        private static string ShopFolder()
         {
             var dir = Folders.Fresh("020_Orm/example", "ormmapping/Shop.erd.xml");
             System.Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(dir, "bin/Debug")).FullName;
+            return dir;
+        }
+
+        private static ShopPersistentManager NewManager(PersistentManager.SessionType type)
+        {
+            ShopFolder();
             return new ShopPersistentManager(type);
         }
 
@@ -195,8 +201,7 @@ namespace Backend.Tests
         [Test]
         public void AConnectionSettingPutsTheDatabaseWhereItNames()
         {
-            var file = Path.Combine(Folders.Fresh("020_Orm/example", "ormmapping/Shop.erd.xml"), "own.db");
-            System.Environment.CurrentDirectory = Directory.CreateDirectory(Path.GetDirectoryName(file) + "/bin/Debug").FullName;
+            var file = Path.Combine(ShopFolder(), "own.db");
             var manager = new ShopManagerWithSetting(new DotNetConnectionSetting
             {
                 ConnectionProvider = "NHibernate.Connection.DriverConnectionProvider",
