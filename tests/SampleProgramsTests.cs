@@ -3,6 +3,8 @@ using System.Linq;
 using NHibernate;
 using NHibernate.Entity;
 using NHibernate.Sample.Business;
+using NHibernate.Sample.Dao;
+using NHibernate.Sample.Data;
 using NHibernate.Sample.Model;
 using NHibernate.Sample.Serivce;
 using NUnit.Framework;
@@ -29,6 +31,9 @@ namespace Backend.Tests
             Assert.AreEqual(20, new PersonService().Get(id).Age);
             service.Delete(person);
             Assert.IsNull(new PersonService().Get(id));
+            var dao = new PersonDao();
+            dao.Dispose();
+            Assert.IsFalse(dao.Session.IsOpen);
         }
 
         [Test]
@@ -40,6 +45,9 @@ namespace Backend.Tests
             var ids = new CustomerLogic().GetAll().Select(c => c.CustomerID).OrderBy(c => c).ToArray();
 
             CollectionAssert.AreEqual(new[] { "ALFKI", "ANATR", "BERGS" }, ids);
+            var op = new CustomerOperator();
+            op.Dispose();
+            Assert.IsFalse(op.Session.IsOpen);
         }
 
         [Test]
@@ -71,6 +79,17 @@ namespace Backend.Tests
             {
                 Assert.AreEqual("王五", session.Get<Users>(7).Name);
             }
+        }
+
+        [Test]
+        public void NHibernateStudyReportsAMissingConfiguration()
+        {
+            var bin = Path.Combine(Folders.Root, "017_NHibernate/bin/Debug");
+            Folders.Fresh("017_NHibernate/bin/Debug");
+
+            var output = Folders.Run("mono", Path.Combine(bin, "NHibernateStudy.exe"), "x");
+
+            StringAssert.Contains("configuration", output);
         }
     }
 }

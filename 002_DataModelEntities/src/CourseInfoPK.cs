@@ -52,9 +52,9 @@ namespace DataModel.Entities
         }
 
         /// <summary>
-        /// Two keys are equal when they refer to the same Student and Course objects. Time is
-        /// ignored, so two enrollments of one student in one course on different dates compare
-        /// equal. A non-key object or null gives false.
+        /// Two keys are equal when they refer to the same Student and Course objects at the same
+        /// Time, so two enrollments of one student in one course on different dates stay apart.
+        /// A non-key object or null gives false.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -62,7 +62,8 @@ namespace DataModel.Entities
             if ((null != cip))
             {
                 return ((this.Student == cip.Student) 
-                            && (this.Course == cip.Course));
+                            && (this.Course == cip.Course)
+                            && (this.Time == cip.Time));
             }
             else
             {
@@ -71,13 +72,14 @@ namespace DataModel.Entities
         }
         
         /// <summary>
-        /// The hash uses only Student and Course, which keeps it consistent with Equals. A null
-        /// part counts as 0, so a key with both parts null hashes to 0.
+        /// The hash uses Student, Course and Time, which keeps it consistent with Equals. A null
+        /// part counts as 0.
         /// </summary>
         public override int GetHashCode()
         {
             int hash = (this.Student == null) ? 0 : this.Student.GetHashCode();
-            return (hash * 31) ^ ((this.Course == null) ? 0 : this.Course.GetHashCode());
+            hash = (hash * 31) ^ ((this.Course == null) ? 0 : this.Course.GetHashCode());
+            return (hash * 31) ^ this.Time.GetHashCode();
         }
         
         public CourseInfoPK()

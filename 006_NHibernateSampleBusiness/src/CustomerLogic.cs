@@ -10,12 +10,12 @@ namespace NHibernate.Sample.Business
 		#region Retrivation Methods
 		public IList<Customer> GetAll()
 		{
-			// A new CustomerOperator is built on each call; no instance is kept between calls.
-			CustomerOperator op = new CustomerOperator();
-
-
-			// Returns the operator's list as is, with no filtering or copying here.
-			return op.GetAll();
+			// A new CustomerOperator is built on each call and disposed before it returns.
+			using (CustomerOperator op = new CustomerOperator())
+			{
+				// Returns the operator's list as is, with no filtering or copying here.
+				return op.GetAll();
+			}
 		}
 		#endregion
 	}

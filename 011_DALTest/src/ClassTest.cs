@@ -21,10 +21,18 @@ namespace DALTest
         [SetUp]
         public void SetUp()
         {
-            // A fresh session and DAL are made before each test; the session is never closed or
-            // disposed here.
+            // A fresh session and DAL are made before each test; TearDown disposes the session.
             _session = _sessionManager.GetSession();
             _classDal = new ClassDAL(_session);
+        }
+
+        /// <summary>
+        /// 每个测试之后关闭session
+        /// </summary>
+        [TearDown]
+        public void TearDown()
+        {
+            _session.Dispose();
         }
 
         /// <summary>

@@ -354,6 +354,7 @@ namespace TELSALIA.Cricket.Web
                         TeamGrid.SelectedIndex = -1;
                         GroupGridBind();
                         TeamGridBind();
+                        PlayerGridBind();
                     }
                 }
             }

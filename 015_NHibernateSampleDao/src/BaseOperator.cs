@@ -3,10 +3,10 @@ using NHibernate;
 namespace NHibernate.Sample.Dao
 {
     /// <summary>
-    /// Each instance builds its own session factory and opens one session that it holds for its
-    /// whole lifetime.
+    /// Each instance builds its own session factory and opens one session that it holds until
+    /// Dispose.
     /// </summary>
-    public class BaseOperator
+    public class BaseOperator : System.IDisposable
     {
         private ISessionFactory sessionFactory;
         private ISession session;
@@ -26,6 +26,15 @@ namespace NHibernate.Sample.Dao
             //创建session对象
             sessionFactory = configuration.BuildSessionFactory();
             session = sessionFactory.OpenSession();
+        }
+
+        /// <summary>
+        /// 关闭session和sessionFactory
+        /// </summary>
+        public void Dispose()
+        {
+            session.Dispose();
+            sessionFactory.Dispose();
         }
     }
 }

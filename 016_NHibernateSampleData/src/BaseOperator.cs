@@ -5,7 +5,7 @@ namespace NHibernate.Sample.Data
 	/// <summary>
 	/// Summary description for BaseOperator.
 	/// </summary>
-	public class BaseOperator
+	public class BaseOperator : System.IDisposable
 	{
 		public ISession Session { get { return this.m_Session; } }
 		private ISession m_Session;
@@ -13,7 +13,7 @@ namespace NHibernate.Sample.Data
         
 		/// <summary>
 		/// Each instance builds its own session factory from the config file and opens one session
-		/// that it holds for its whole life.
+		/// that it holds until Dispose.
 		/// </summary>
 		public BaseOperator()
 		{
@@ -22,6 +22,12 @@ namespace NHibernate.Sample.Data
 			// present there or construction fails.
 			this.m_SessionFactory =configuration.Configure("Config/hibernate.cfg.xml").BuildSessionFactory();  
 			this.m_Session = this.m_SessionFactory.OpenSession();
+		}
+
+		public void Dispose()
+		{
+			this.m_Session.Dispose();
+			this.m_SessionFactory.Dispose();
 		}
 	}
 }

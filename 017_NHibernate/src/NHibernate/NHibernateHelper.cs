@@ -40,7 +40,7 @@ namespace NHibernate
             }
             catch (Exception ex)
             {
-                return null;
+                throw;
             }
         }
     }

@@ -28,6 +28,7 @@ namespace NHibernateStudy
             }
             catch (System.Exception ex)
             {
+                Console.WriteLine(ex.Message);
             }
         }
     }

@@ -28,7 +28,7 @@ namespace RM.Entities.Data.Map
 			this.Map( x => x.AppliedForPost );
 			this.Map( x => x.TotalExp );
 			this.Map( x => x.ShortListed );
-			this.Map( x => x.Photo );
+			this.Map( x => x.Photo ).Length( int.MaxValue );
 			// Resume is capped at 10,000 characters in the generated column.
 			this.Map( x => x.Resume ).Length( 10000 ); // Max length of 10,000 characters
 			// int.MaxValue as length lets SolutionFile map to the largest column type SQL Server
