@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using ERModel.Handler;
+using NHibernate;
 using ERToDB;
 using NHibernate.Dialect;
 using NUnit.Framework;
@@ -140,6 +141,7 @@ namespace Backend.Tests
             var first = manager.GetSession();
 
             Assert.AreSame(first, manager.GetSession());
+            Assert.IsTrue(new HashSet<PersistentSession> { first }.Contains(manager.GetSession()));
             PersistentSession other = null;
             var thread = new Thread(() => other = manager.GetSession());
             thread.Start();
@@ -178,6 +180,59 @@ namespace Backend.Tests
             Assert.AreEqual(1, new OrderCriteria(manager.GetSession()).List().Count);
             manager.DisposePersistentManager();
             Assert.IsFalse(first.IsOpen);
+
+            var sessions = new LastSession();
+            manager.Interceptor = sessions;
+            Assert.Catch(() => manager.SaveObject("no entity"));
+            Assert.IsFalse(sessions.Session.IsOpen);
+        }
+
+        /// <summary>Keeps the session that was opened last.</summary>
+        private class LastSession : EmptyInterceptor
+        {
+            public ISession Session;
+
+            public override void SetSession(ISession session)
+            {
+                Session = session;
+            }
+        }
+
+        [Test]
+        public void AFailedSaveOrDeleteIsRolledBackAndTheNextSaveCommits()
+        {
+            var manager = ManagerWithSchema(PersistentManager.SessionType.APP_BASE);
+
+            Assert.Catch(() => manager.SaveObject("no entity"));
+            manager.SaveObject(new Order { Customer = "Eve" });
+            Assert.Catch(() => manager.DeleteObject("no entity"));
+            manager.SaveObject(new Order { Customer = "Fay" });
+            manager.DisposePersistentManager();
+
+            CollectionAssert.AreEquivalent(new[] { "Eve", "Fay" }, new OrderCriteria(manager.GetSession()).List<Order>().Select(o => o.Customer).ToArray());
+        }
+
+        [Test]
+        public void EachManagerKeepsItsOwnSessionType()
+        {
+            var manager = ManagerWithSchema(PersistentManager.SessionType.APP_BASE);
+            var shared = manager.GetSession();
+            new ShopPersistentManager(PersistentManager.SessionType.USER_DEFINIED);
+
+            manager.SaveObject(new Order { Customer = "Gus" });
+
+            Assert.IsTrue(shared.IsOpen);
+        }
+
+        [Test]
+        public void TheModelEmbeddedInTheManagersAssemblyIsFoundFirst()
+        {
+            Folders.Fresh("tests/bin/Debug");
+            var manager = new ShopPersistentManager(PersistentManager.SessionType.APP_BASE);
+
+            ORMDatabaseInitiator.CreateSchema(manager);
+
+            CollectionAssert.AreEqual(new[] { "IX_OrderLine_Product", "Order", "OrderLine" }, Objects(manager));
         }
 
         /// <summary>A generated manager that passes the caller's connection setting on.</summary>
@@ -196,6 +251,39 @@ namespace Backend.Tests
             {
                 return typeof(ShopPersistentManager).Assembly;
             }
+        }
+
+        [Test]
+        public void AnExportWithoutAScriptFileStillRuns()
+        {
+            Folders.Fresh("tests/bin/Debug");
+            var properties = Properties("SQLiteDialect");
+            properties["connection.driver_class"] = "NHibernate.Driver.MonoSqliteDriver, Stubs";
+            properties["connection.connection_string"] = "Data Source=export.db;Version=3";
+
+            new SQLExport(properties).Execute(new[] { "create table Tea (ID int)" }, true, true);
+
+            Assert.AreEqual("Tea", Folders.Run("sqlite3", "export.db \"select name from sqlite_master\"").Trim());
+        }
+
+        /// <summary>How many of this process's open files are the given one.</summary>
+        private static int OpenHandles(string file)
+        {
+            var fds = Folders.Run("sh", "-c \"ls -l /proc/" + System.Diagnostics.Process.GetCurrentProcess().Id + "/fd\"");
+            return fds.Split('\n').Count(l => l.EndsWith(" " + file));
+        }
+
+        [Test]
+        public void UpdatingTheSchemaLeavesNoConnectionOpen()
+        {
+            var manager = ManagerWithSchema(PersistentManager.SessionType.APP_BASE);
+            manager.DisposePersistentManager();
+            var database = Path.GetFullPath("cricket.db");
+            var before = OpenHandles(database);
+
+            ORMDatabaseInitiator.UpdataSchema(manager);
+
+            Assert.AreEqual(before, OpenHandles(database));
         }
 
         [Test]
@@ -246,11 +334,55 @@ namespace Backend.Tests
             Assert.AreEqual("shop.[Order]", DDLGeneratorUtil.GetQualifiedName("shop", "Order", new MsSql2000Dialect(), auto));
         }
 
-        private static string[] Ddl(string dialect)
+        private static Dictionary<string, string> Properties(string dialect)
+        {
+            return new Dictionary<string, string> { { "dialect", "NHibernate.Dialect." + dialect } };
+        }
+
+        private static string[] Ddl(string dialect, ERModel.ERModel model = null)
+        {
+            return new DDLGenerator().createSchema(model ?? new ERModelHandler().Load(ModelFile), Properties(dialect), null, false);
+        }
+
+        /// <summary>An ER model of the given elements, read from a file as the ORM reads one.</summary>
+        private static ERModel.ERModel Model(string elements)
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, "<Model>" + elements + "</Model>");
+            return new ERModelHandler().Load(file);
+        }
+
+        private static string KeyEntity(string name, string generator)
+        {
+            return "<Entity name=\"" + name + "\"><Column name=\"ID\"><PrimaryKey>true</PrimaryKey><Type>9</Type><IDGenerator>"
+                + generator + "</IDGenerator></Column></Entity>";
+        }
+
+        [Test]
+        public void GeneratorObjectsFollowTheStrategy()
+        {
+            var model = Model(KeyEntity("Tea", "hilo") + KeyEntity("Cake", "seqhilo"));
+
+            var create = Ddl("Oracle9iDialect", model);
+            var drop = new DDLGenerator().DropSchema(model, Properties("Oracle9iDialect"), null, false);
+
+            CollectionAssert.IsSubsetOf(new[] { "create table id_Tea ( next_hi NUMBER(10,0) )", "insert into id_Tea values ( 0 )", "create sequence seq_Cake start with 1 increment by 1" }, create);
+            CollectionAssert.IsSubsetOf(new[] { "drop table id_Tea cascade constraints", "drop sequence seq_Cake" }, drop);
+        }
+
+        [Test]
+        public void StatementsNameTheirTablesAndColumnsOnly()
         {
             var model = new ERModelHandler().Load(ModelFile);
-            var properties = new Dictionary<string, string> { { "dialect", "NHibernate.Dialect." + dialect } };
-            return new DDLGenerator().createSchema(model, properties, null, false);
+            var order = (ERModel.EREntity)model.Elements[0];
+            var line = (ERModel.EREntity)model.Elements[1];
+            order.Elements.Insert(0, new ERModel.ERView(model));
+            line.Schema = "shop";
+            var trigger = Model("<Trigger name=\"audit\"><CreateStmt>CREATE TRIGGER audit AFTER INSERT ON orders FOR EACH ROW EXECUTE PROCEDURE log()</CreateStmt></Trigger>");
+
+            Assert.AreEqual("create table [Order] (ID int IDENTITY NOT NULL, Customer varchar(50) null,  primary key (ID))", new TableDDLGenerator().generateCreateDDL(order, new MsSql2000Dialect()));
+            Assert.AreEqual("CREATE INDEX IX_OrderLine_Product ON shop.OrderLine(Product)", new TableDDLGenerator().GenerateIndex(line, new MsSql2000Dialect(), "IX_OrderLine_Product"));
+            Assert.AreEqual("DROP TRIGGER IF EXISTS audit ON orders", Ddl("PostgreSQLDialect", trigger)[0]);
         }
 
         [Test]
@@ -259,7 +391,7 @@ namespace Backend.Tests
             var msSql = Ddl("MsSql2000Dialect");
             Assert.AreEqual("create table [Order] (ID int IDENTITY NOT NULL, Customer varchar(50) null,  primary key (ID))", msSql[0]);
             Assert.AreEqual("CREATE INDEX IX_OrderLine_Product ON OrderLine(Product)", msSql[2]);
-            Assert.AreEqual("alter table OrderLine add constraint FK_OrderLine_Order foreign key (OrderID) references [Order]", msSql[3]);
+            Assert.AreEqual("alter table OrderLine add constraint FK_OrderLine_Order foreign key (OrderID) references [Order] (ID)", msSql[3]);
             Assert.AreEqual(4, msSql.Length);
 
             var mySql = Ddl("MySQLDialect");

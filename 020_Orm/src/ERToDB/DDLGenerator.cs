@@ -560,17 +560,17 @@ namespace ERToDB
 
         private string[] GenerateTableForIDGenerator(string aStrategy, string aGeneratorKey, string aColumn, Dialect aDialect)
         {
-            if (aStrategy.Equals("sequence"))
+            if (aStrategy.Equals("sequence") || aStrategy.Equals("seqhilo"))
             {
                 return aDialect.GetCreateSequenceStrings(aGeneratorKey, 1, 1);
             }
-            else if (aStrategy.Equals("hilo") || aStrategy.Equals("seqhilo"))
+            else if (aStrategy.Equals("hilo"))
             {
                 // A hilo table has one integer column and is seeded with a single row of 0, the
-                // value the generator starts from.
+                // value the generator starts from; the insert is a statement of its own.
                 return new string[] {
 				"create table " + aGeneratorKey + " ( " + aColumn + " " + aDialect.GetTypeName(NHibernate.SqlTypes.SqlTypeFactory.Int32)
-				+ " )\ninsert into " + aGeneratorKey + " values ( 0 )" };
+				+ " )", "insert into " + aGeneratorKey + " values ( 0 )" };
             }
             // Any other strategy needs no object and gives null.
             return null;
@@ -634,11 +634,11 @@ namespace ERToDB
         }
         private string[] dropTableForIDGenerator(string aStrategy, string aGeneratorKey, string aColumn, Dialect aDialect)
         {
-            if (aStrategy.Equals("sequence"))
+            if (aStrategy.Equals("sequence") || aStrategy.Equals("seqhilo"))
             {
                 return new string[] { aDialect.GetDropSequenceString(aGeneratorKey) };
             }
-            else if (aStrategy.Equals("hilo") || aStrategy.Equals("seqhilo"))
+            else if (aStrategy.Equals("hilo"))
             {
                 return new string[] { aDialect.GetDropTableString(aGeneratorKey) };
             }

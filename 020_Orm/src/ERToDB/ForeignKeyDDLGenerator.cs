@@ -59,15 +59,15 @@ namespace ERToDB
 				columnNames[i] = DDLGeneratorUtil.QuoteName(foreignKey.Columns[i], dialect, quoteSQL);
 			}
 			
-			// The final true states that the referenced columns are the target table's primary
-			// key.
+			// The final false makes the dialect list the referenced columns, which may be a unique
+			// key rather than the target table's primary key.
 			string foreignKeyOperator = dialect.GetAddForeignKeyConstraintString(
 				DDLGeneratorUtil.QuoteName(fKeyName,dialect, quoteSQL),
 				columnNames,
 				DDLGeneratorUtil.GetQualifiedName(
 				foreignKey.ReferencedSchema,foreignKey.ReferencedTable, dialect, quoteSQL),
 				refColumnnames,
-				true);
+				false);
 
 			// A dialect without add-constraint syntax makes the whole result null rather than a
 			// partial statement.

@@ -86,8 +86,7 @@ namespace ERToDB
             if (writeFile && _ddlOutputFile != null)
             {
                 // No file is written when DDLOutputFile is null, even if writeFile is true. In
-                // that case scriptFile stays null, and every write throws inside the per-statement
-                // catch.
+                // that case scriptFile stays null and the statements are only run.
                 scriptFile = new StreamWriter(_ddlOutputFile);
             }
 
@@ -105,7 +104,7 @@ namespace ERToDB
                         formatted = sqls[j];
                     }
                     if (_delimiter != null) { formatted += _delimiter; }
-                    if (writeFile) { scriptFile.WriteLine(formatted); }
+                    if (scriptFile != null) { scriptFile.WriteLine(formatted); }
                     // A batch separator "go" is written to the script but never executed. The
                     // statement sent is the unformatted one, without the delimiter.
                     if (export && !"go".Equals(sqls[j].ToLower()))

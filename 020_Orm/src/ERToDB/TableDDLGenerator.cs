@@ -40,9 +40,8 @@ namespace ERToDB
             #region add columns
             ArrayList uniqueColumnsWithoutKey = new ArrayList();
             IEnumerator columns = entity.GetElementsEnumerator();
-            // index counts every element, not only columns, so a comma goes before every column
-            // except one at position 0. If the first element is not a column, the first column
-            // still gets a leading ", ".
+            // index counts the columns only, so a comma goes before every column except the
+            // first, whatever elements come before it.
             int index = 0;
             while (columns.MoveNext())
             {
@@ -122,8 +121,8 @@ namespace ERToDB
                     {
                         buf.Append(dialect.GetColumnComment(columnComment));
                     }
+                    index++;
                 }
-                index++;
             }
             #endregion
 
@@ -253,7 +252,7 @@ namespace ERToDB
             buf.Append(DDLGeneratorUtil.QuoteName(indexName, dialect, quoteFlag));
             buf.Append(" ON ");
 
-            buf.Append(DDLGeneratorUtil.QuoteName(entity.GetName(), dialect, quoteFlag));
+            buf.Append(DDLGeneratorUtil.GetQualifiedName(entity.Schema, entity.GetName(), dialect, quoteFlag));
             buf.Append("(");
 
             //retrieve columns list for index.

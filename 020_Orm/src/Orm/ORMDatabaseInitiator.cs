@@ -66,11 +66,14 @@ namespace Orm
                 DDLGenerator ddlGenerator = new DDLGenerator();
                 // Unlike create and drop, this builds a fresh Configuration from the default
                 // configuration file. It works on the connection of a newly opened session, not on
-                // the manager's configuration.
+                // the manager's configuration; both are closed afterwards.
                 Configuration cfg = new Configuration();
                 cfg.Configure();
-                ISession session = cfg.BuildSessionFactory().OpenSession();
-                ddlGenerator.UpdateSchema(erModel, session.Connection,cfg.Properties, null, true);
+                using (ISessionFactory sessionFactory = cfg.BuildSessionFactory())
+                using (ISession session = sessionFactory.OpenSession())
+                {
+                    ddlGenerator.UpdateSchema(erModel, session.Connection,cfg.Properties, null, true);
+                }
             }
             catch (HibernateException hex)
             {
@@ -85,7 +88,7 @@ namespace Orm
 
         /// <summary>
         /// First looks for the embedded resource "&lt;assembly
-        /// FullName&gt;.ormmapping.&lt;project&gt;.erd.xml". If that load returns null, it reads a
+        /// name&gt;.ormmapping.&lt;project&gt;.erd.xml". If that load returns null, it reads a
         /// file relative to the working directory. For project "Shop" that file is
         /// "../../ormmapping/Shop.erd.xml".
         /// </summary>
@@ -93,7 +96,7 @@ namespace Orm
         {
             ERModelHandler erModelHandler = new ERModelHandler();
             Assembly assembly = aPersistentManager.GetAssembly();
-            ERModel.ERModel erModel = erModelHandler.Load(assembly, assembly.FullName+".ormmapping."+
+            ERModel.ERModel erModel = erModelHandler.Load(assembly, assembly.GetName().Name+".ormmapping."+
                                                                     aPersistentManager.GetProjectName() + ".erd.xml");
             if (erModel == null)
             {

@@ -24,10 +24,9 @@ namespace Orm
 		} ;
 
 		/// <summary>
-		/// Static, so every instance shares it, and the most recently constructed manager's session
-		/// type governs SaveObject and DeleteObject for all instances.
+		/// Each manager's own session type, which governs its SaveObject and DeleteObject.
 		/// </summary>
-		private static SessionType _sessionType;
+		private SessionType _sessionType;
 		private SessionController _sessionController;
 		private Configuration _cfg;
 
@@ -236,21 +235,36 @@ namespace Orm
 		{
 			PersistentSession ps = GetSession();
 			// Opens and commits its own transaction when none is active, or always for
-			// USER_DEFINIED. Otherwise it joins the caller's transaction and leaves the commit to
-			// the caller. USER_DEFINIED sessions are closed afterwards.
-			if (!ps.IsTransaction || _sessionType == SessionType.USER_DEFINIED)
+			// USER_DEFINIED, and rolls it back when the save or commit throws. Otherwise it joins
+			// the caller's transaction and leaves the commit to the caller. USER_DEFINIED sessions
+			// are closed afterwards, also on failure.
+			try
 			{
-				PersistentTransaction pt = ps.BeginTransaction();
-				ps.SaveOrUpdate(obj);
-				pt.Commit();
+				if (!ps.IsTransaction || _sessionType == SessionType.USER_DEFINIED)
+				{
+					PersistentTransaction pt = ps.BeginTransaction();
+					try
+					{
+						ps.SaveOrUpdate(obj);
+						pt.Commit();
+					}
+					catch
+					{
+						pt.RollBack();
+						throw;
+					}
+				}
+				else
+				{
+					ps.SaveOrUpdate(obj);
+				}
 			}
-			else
+			finally
 			{
-				ps.SaveOrUpdate(obj);
-			}
-			if (_sessionType == SessionType.USER_DEFINIED)
-			{
-				ps.Close();
+				if (_sessionType == SessionType.USER_DEFINIED)
+				{
+					ps.Close();
+				}
 			}
 		}
 
@@ -262,21 +276,34 @@ namespace Orm
 		public void DeleteObject(object obj)
 		{
 			PersistentSession ps = GetSession();
-			// Same transaction and closing rules as SaveObject.
-			if (!ps.IsTransaction || _sessionType == SessionType.USER_DEFINIED)
+			// Same transaction, rollback and closing rules as SaveObject.
+			try
 			{
-				PersistentTransaction pt = ps.BeginTransaction();
-				ps.Delete(obj);
-				pt.Commit();
+				if (!ps.IsTransaction || _sessionType == SessionType.USER_DEFINIED)
+				{
+					PersistentTransaction pt = ps.BeginTransaction();
+					try
+					{
+						ps.Delete(obj);
+						pt.Commit();
+					}
+					catch
+					{
+						pt.RollBack();
+						throw;
+					}
+				}
+				else
+				{
+					ps.Delete(obj);
+				}
 			}
-			else
+			finally
 			{
-				ps.Delete(obj);
-			}
-
-			if (_sessionType == SessionType.USER_DEFINIED)
-			{
-				ps.Close();
+				if (_sessionType == SessionType.USER_DEFINIED)
+				{
+					ps.Close();
+				}
 			}
 		}
 

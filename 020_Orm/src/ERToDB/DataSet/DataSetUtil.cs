@@ -46,10 +46,11 @@ namespace ERToDB.DataSet
             cmd.CommandText = "SELECT * FROM " + DDLGeneratorUtil.GetQualifiedName(
                                                      schema, tableName, dialect, model.getQuoteSQLIdentifier());
             // Any failure, such as a missing table, is printed and turned into null. IsTable
-            // relies on that null.
+            // relies on that null. The reader and the command are released on every path.
+            IDataReader reader = null;
             try
             {
-                IDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 DataTable _schemaTable = reader.GetSchemaTable();
                 Console.WriteLine(_schemaTable.ExtendedProperties.Count);
                 Console.WriteLine("*******************************************");
@@ -65,6 +66,14 @@ namespace ERToDB.DataSet
             {
                 Console.WriteLine(e.Message + e.StackTrace);
                 return null;
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Dispose();
+                }
+                cmd.Dispose();
             }
         }
 

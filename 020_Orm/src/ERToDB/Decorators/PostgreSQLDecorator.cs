@@ -127,12 +127,12 @@ namespace ERToDB.Decorators
 		}
 
 		/// <summary>
-		/// Looks, in any case, for "on" with whitespace on both sides and returns the first group.
-		/// Returns null when nothing matches.
+		/// Looks, in any case, for "on" with whitespace on both sides and returns the word after it,
+		/// the table name. Returns null when nothing matches.
 		/// </summary>
 		public static string ExtraTableNameFromCreateStatement(string aCreateStatement)
 		{
-			System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"\son\s(.+)?\s", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Multiline);
+			System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"\son\s(\S+)", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Multiline);
 			System.Text.RegularExpressions.Match m = r.Match(aCreateStatement);
 			if (m.Success)
 			{

@@ -367,9 +367,13 @@ namespace Orm
 			return this._session.GetHashCode();
 		}
 
+		/// <summary>
+		/// A wrapper is compared by the session it wraps.
+		/// </summary>
 		public override bool Equals(object obj)
 		{
-			return this._session.Equals(obj);
+			PersistentSession other = obj as PersistentSession;
+			return this._session.Equals(other != null ? other._session : obj);
 		}
 
 		public void Evict(object obj)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using NHibernate;
 using NHibernate.Cfg;
@@ -10,6 +11,7 @@ namespace Orm.Util
 	
 	/// <summary>
 	/// Keeps one session per Thread object. A thread only gets back the session it created itself.
+	/// GetSession and DisposeSession are synchronized, so threads never write the map at once.
 	/// </summary>
 	public class ThreadBaseSessionController : SessionController
 	{
@@ -30,6 +32,7 @@ namespace Orm.Util
 			}
 		}
 		
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public PersistentSession GetSession()
 		{	
 			try
@@ -65,6 +68,7 @@ namespace Orm.Util
 		/// Closes the open sessions of every thread, not just the caller's. The cleared map makes
 		/// the next GetSession open a new session.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void DisposeSession()
 		{
 			IEnumerator sessions = _sessions.Values.GetEnumerator();

@@ -152,9 +152,9 @@ namespace Iesi.Collections.Generic
 
         public override object Clone()
         {
-            // The result is the non-generic SynchronizedSet over a clone of the basis set. That
-            // clone must cast to Iesi.Collections.ISet.
-            return new Iesi.Collections.SynchronizedSet((Iesi.Collections.ISet)mBasisSet.Clone());
+            // The result is a generic SynchronizedSet over a clone of the basis set. That clone
+            // must cast to ISet<T>.
+            return new SynchronizedSet<T>((ISet<T>)mBasisSet.Clone());
         }
 
         public override bool IsReadOnly
