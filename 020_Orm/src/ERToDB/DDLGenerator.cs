@@ -32,7 +32,7 @@ namespace ERToDB
         }
 
         /// <summary>
-        /// Order is tables with comments and indexes and views, then foreign keys, then
+        /// Order is tables with comments and indexes, then views, then foreign keys, then
         /// key-generator tables, then procedures, then triggers, so each statement finds the
         /// objects it refers to.
         /// </summary>
@@ -43,10 +43,11 @@ namespace ERToDB
         {
             Dialect dia = Dialect.GetDialect(properties);
             List<string> ddls = new List<string>(30);
+            List<ERView> views = new List<ERView>(5);
             List<ERProcedure> procedures = new List<ERProcedure>(5);
             List<ERTrigger> triggers = new List<ERTrigger>(5);
-            // Procedures and triggers are only collected here, so they are created after all
-            // tables and keys exist.
+            // Views, procedures and triggers are only collected here, so they are created after
+            // all tables exist.
             foreach (ERElement element in model.Elements)
             {
                 if (element is EREntity)
@@ -71,7 +72,7 @@ namespace ERToDB
                 }
                 else if (element is ERView)
                 {
-                    ddls.Add(((ERView)element).CreateStmt);
+                    views.Add((ERView)element);
                 }
                 else if (element is ERProcedure)
                 {
@@ -81,6 +82,10 @@ namespace ERToDB
                 {
                     triggers.Add((ERTrigger)element);
                 }
+            }
+            foreach (ERView view in views)
+            {
+                ddls.Add(view.CreateStmt);
             }
 
             // Foreign keys get a second pass so every table they join already has its create
@@ -146,8 +151,8 @@ namespace ERToDB
         }
 
         /// <summary>
-        /// Drops constraints first so no key blocks a table drop; any exception makes the method
-        /// return null with nothing run.
+        /// Drops constraints first so no key blocks a table drop; any exception is passed on to
+        /// the caller.
         /// </summary>
         public string[] DropSchema(ERModel.ERModel model,
             IDictionary<string, string> properties,
@@ -249,13 +254,13 @@ namespace ERToDB
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
         }
 
         /// <summary>
         /// Drops and recreates tables, views, foreign keys and generator objects only; procedures
-        /// and triggers are not touched. Any exception returns null.
+        /// and triggers are not touched. Any exception is passed on to the caller.
         /// </summary>
         public string[] DropAndCreateSchema(ERModel.ERModel model,
             IDictionary<string, string> properties,
@@ -307,6 +312,7 @@ namespace ERToDB
                     }
                 }
 
+                List<ERView> views = new List<ERView>();
                 foreach (ERElement element in model.Elements)
                 {
                     // for table
@@ -314,11 +320,15 @@ namespace ERToDB
                     {
                         ddls.Add(_tableDDLGenerator.generateCreateDDL((EREntity)element, dia));
                     }
-                    // for view
+                    // for view, after all tables
                     else if (element is ERView)
                     {
-                        ddls.Add(((ERView)element).CreateStmt);
+                        views.Add((ERView)element);
                     }
+                }
+                foreach (ERView view in views)
+                {
+                    ddls.Add(view.CreateStmt);
                 }
 
                 // Foreign keys come after all create statements so both joined tables exist.
@@ -356,7 +366,7 @@ namespace ERToDB
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
         }
 

@@ -49,8 +49,8 @@ namespace ERToDB
         ///</summary>
         public void Execute(string[] sqls, bool writeFile, bool export)
         {
-            // A failure to connect is only written to the console. The loop still runs, and each
-            // statement then fails on the null command and is logged one by one.
+            // A failure to connect is written to the console and thrown to the caller, before any
+            // statement is written or run.
             IDbConnection connection = null;
             IConnectionProvider provider = null;
             IDbCommand statement = null;
@@ -79,6 +79,11 @@ namespace ERToDB
                 catch (Exception e)
                 {
                     Console.WriteLine(e.Message + ":" + e.StackTrace);
+                    if (provider != null)
+                    {
+                        provider.Dispose();
+                    }
+                    throw;
                 }
             }
 

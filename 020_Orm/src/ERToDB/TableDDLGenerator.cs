@@ -319,12 +319,12 @@ namespace ERToDB
                 if (aColumn.ForeignKey)
                 {
                     // A foreign key that points at an Informix identity column also becomes
-                    // numeric(19,0) so both types match. The type checked here is this column's
-                    // own type, not the type of the referenced column.
+                    // numeric(19,0) so both types match. The type checked here is the referenced
+                    // column's.
                     ERColumn referencedColumn = aColumn.GetModel().GetColumnByFullName(aColumn.ReferencedColumn);
                     if (referencedColumn != null)
                     {
-                        DBType refColumnType = DBTypeUtil.getDBTypeByID(aColumn.Type);
+                        DBType refColumnType = DBTypeUtil.getDBTypeByID(referencedColumn.Type);
                         string refTypeName = refColumnType.getDBType(aDatabaseType);
                         if (!refTypeName.Equals("numeric") && IsIdentityColumn(referencedColumn, aDialect))
                         {

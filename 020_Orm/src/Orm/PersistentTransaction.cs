@@ -65,11 +65,13 @@ namespace Orm
 			}
 		}			
 		/// <summary>
-		/// Equality and the hash code follow the wrapped transaction.
+		/// Equality and the hash code follow the wrapped transaction; a wrapper is compared by the
+		/// transaction it wraps.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			return this._transaction.Equals(obj);
+			PersistentTransaction other = obj as PersistentTransaction;
+			return this._transaction.Equals(other != null ? other._transaction : obj);
 		}
 
 		public override int GetHashCode()

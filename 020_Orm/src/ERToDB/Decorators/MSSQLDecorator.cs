@@ -1,6 +1,7 @@
 using System.Collections;
 using ERModel;
 using NHibernate.Dialect;
+using Orm.Util;
 
 namespace ERToDB.Decorators
 {
@@ -19,12 +20,12 @@ namespace ERToDB.Decorators
 		{
 			// Each procedure yields two entries, so the capacity is twice the count. The result
 			// alternates: DROP PROCEDURE p1, body of p1, DROP PROCEDURE p2, body of p2. The name
-			// is appended as given.
+			// is quoted by the model's quote mode.
 			ArrayList statements = new ArrayList(aProcedures.Length*2);
 			for(int i=0;i<aProcedures.Length;i++)
 			{
 				ERProcedure procedure =(ERProcedure) aProcedures[i];
-				statements.Add("DROP PROCEDURE "+procedure.GetName());
+				statements.Add("DROP PROCEDURE "+DDLGeneratorUtil.QuoteName(procedure.GetName(), aDialect, aQuoteSQL));
 				statements.Add(procedure.Statements);
 			}
 			return (string[])statements.ToArray(typeof(string));
@@ -44,7 +45,7 @@ namespace ERToDB.Decorators
 			for(int i=0;i<aTriggers.Length;i++)
 			{
 				ERTrigger trigger =(ERTrigger) aTriggers[i];
-				statements.Add("DROP TRIGGER "+trigger.GetName());
+				statements.Add("DROP TRIGGER "+DDLGeneratorUtil.QuoteName(trigger.GetName(), aDialect, aQuoteSQL));
 				statements.Add(trigger.Statements);
 			}
 			return (string[])statements.ToArray(typeof(string));

@@ -29,7 +29,7 @@ namespace Orm.Util
 
         /// <summary>
         /// Synchronized, so two threads that both find no session cannot each create one.
-        /// DisposeSession is not synchronized.
+        /// DisposeSession is synchronized too, so it never clears a session being handed out.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
         public PersistentSession GetSession()
@@ -49,6 +49,7 @@ namespace Orm.Util
             return _session;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void DisposeSession()
         {
             if (_session != null)

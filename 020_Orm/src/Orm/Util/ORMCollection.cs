@@ -177,9 +177,11 @@ namespace Orm
 					string nocountprop = cfg.GetProperty("mssql.nocount");
 					if(nocountprop != null && "false".Equals(nocountprop))
 					{
-						IDbCommand cmd = _session.Connection.CreateCommand();
-						cmd.CommandText = "set nocount off";
-						cmd.ExecuteNonQuery();
+						using (IDbCommand cmd = _session.Connection.CreateCommand())
+						{
+							cmd.CommandText = "set nocount off";
+							cmd.ExecuteNonQuery();
+						}
 					}
 				}
 			}

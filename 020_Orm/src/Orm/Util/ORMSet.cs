@@ -109,7 +109,7 @@ namespace Orm.Util
 					{
 						ISet tSet = targetAdapter.GetSet(TargetKey);
 						if (tSet != null)
-							tSet.Add(Owner);
+							tSet.Remove(Owner);
 					}
 					else
 					{
