@@ -54,10 +54,12 @@ namespace RM.Entities.Data
 						m.FluentMappings.AddFromAssembly( entityMapAssembly ) )
 					.BuildSessionFactory();
 			}
-			catch
+			catch ( Exception ex )
 			{
-				// Any failure leaves SessionFactory null, and every manager call then throws a
-				// NullReferenceException when it opens a session.
+				// A failure leaves SessionFactory null, so that SetupDB still runs where the
+				// assemblies sit beside the executable; its cause goes to standard error, since
+				// every manager call then throws a NullReferenceException when it opens a session.
+				Console.Error.WriteLine( ex );
 				return null;
 			}
 		}
