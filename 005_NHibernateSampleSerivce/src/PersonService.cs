@@ -9,28 +9,28 @@ namespace NHibernate.Sample.Serivce
         /// Created with the service, so every PersonService instance owns its own PersonDao rather
         /// than sharing one.
         /// </summary>
-        private PersonDao person = new PersonDao();
+        private PersonDao personDao = new PersonDao();
 
         public object Save(Person p)
         {
             // Returns whatever identifier the data-access layer assigns, typed as object so any
             // key type passes through.
-            return person.Save(p);
+            return personDao.Save(p);
         }
 
         public void Update(Person p)
         {
-            person.Update(p);          
+            personDao.Update(p);          
         }
 
         public void Delete(Person p)
         {
-            person.Delete(p);
+            personDao.Delete(p);
         }
 
         public Person Get(object id)
         {
-            return person.Get(id);
+            return personDao.Get(id);
         }
     }
 }

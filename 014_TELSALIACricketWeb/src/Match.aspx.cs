@@ -263,7 +263,7 @@ namespace TELSALIA.Cricket.Web
                     Extras = int.Parse(extras),
                     HasWon = winner
                 };
-                var retval = matchteamsservice.Add(m);
+                matchteamsservice.Add(m);
             }
             else
             {
@@ -290,7 +290,7 @@ namespace TELSALIA.Cricket.Web
                     OversBowled = double.Parse(overbowled),
                     RunsConceeded = int.Parse(totalruns)
                 };
-                var retval = matchteamsservice.Add(m);
+                matchteamsservice.Add(m);
             }
             else
             {

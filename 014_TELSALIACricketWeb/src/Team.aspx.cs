@@ -445,8 +445,8 @@ namespace TELSALIA.Cricket.Web
         {
             GroupService gs = new GroupService();
             List<TELSALIA.Cricket.Entities.Group> Grouplist = gs.GetAll().ToList();
-            Entities.Group allTeams = new TELSALIA.Cricket.Entities.Group { Name = "All", Id = 0 };
-            Grouplist.Insert(0, allTeams);
+            Entities.Group allGroups = new TELSALIA.Cricket.Entities.Group { Name = "All", Id = 0 };
+            Grouplist.Insert(0, allGroups);
             GroupGrid.DataSource = from Group in Grouplist
                                    select Group;
             GroupGrid.AutoGenerateColumns = false;

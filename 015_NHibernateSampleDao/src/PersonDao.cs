@@ -14,13 +14,13 @@ namespace NHibernate.Sample.Dao
             // Every write runs in its own transaction that is committed before returning. An
             // exception before Commit leaves the transaction uncommitted when the using block
             // disposes it.
-            using (ITransaction transction = Session.BeginTransaction())
+            using (ITransaction transaction = Session.BeginTransaction())
             {
                 // Save returns the identifier the mapper assigned, which Get accepts as its key.
                 Object result = Session.Save(p);
                 //强制刷新session
                 Session.Flush();
-                transction.Commit();
+                transaction.Commit();
 
                 return result;
             }
@@ -31,12 +31,12 @@ namespace NHibernate.Sample.Dao
         /// </summary>
         public void Update(Person p)
         {
-            using (ITransaction transction = Session.BeginTransaction())
+            using (ITransaction transaction = Session.BeginTransaction())
             {
                 Session.Update(p);
                 //强制刷新session
                 Session.Flush();
-                transction.Commit();
+                transaction.Commit();
             }
         }
 
@@ -45,12 +45,12 @@ namespace NHibernate.Sample.Dao
         /// </summary>
         public void Delete(Person p)
         {
-            using (ITransaction transction = Session.BeginTransaction())
+            using (ITransaction transaction = Session.BeginTransaction())
             {
                 Session.Delete(p);
                 //强制刷新session
                 Session.Flush();
-                transction.Commit();
+                transaction.Commit();
             }
         }
 

@@ -24,8 +24,7 @@ namespace RM.Entities.Data
 				crit.Add( Restrictions.Eq( "Id", Id ) );
 				crit.SetMaxResults( 1 );
 				// Returns default(T), null for entities, when no row matches the Id.
-				T obj = ( T )crit.UniqueResult();
-				return obj;
+				return ( T )crit.UniqueResult();
 			}
 		}
 

@@ -28,9 +28,9 @@ namespace RM.Entities.Data
 		{
 			// Building this factory runs BuildSchema as a side effect; the factory itself is only
 			// closed and disposed afterwards.
-			var _sessionFactory = CreateSessionFactoryForDBSetup();
-			_sessionFactory.Close();
-			_sessionFactory.Dispose();
+			var sessionFactory = CreateSessionFactoryForDBSetup();
+			sessionFactory.Close();
+			sessionFactory.Dispose();
 		}
 
 		#region Create SessionFactory

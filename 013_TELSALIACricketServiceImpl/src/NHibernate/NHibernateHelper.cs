@@ -117,9 +117,9 @@ namespace TELSALIA.Cricket.Service.Impl.NHibernate
         {
             using (var session = NHibernateHelper<T>.OpenSession())
             {
-                IList<T> teams = session.CreateCriteria(typeof(T))
+                IList<T> entities = session.CreateCriteria(typeof(T))
                  .List<T>();
-                return teams;
+                return entities;
             }
         }
     }
