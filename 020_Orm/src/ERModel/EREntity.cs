@@ -12,8 +12,8 @@ namespace ERModel
 	{
 		private IList<ERElement> _elements;
 		private IDictionary _uniqueKeys;
-		private IDictionary _checkContraints;
-		private IDictionary _indexs;
+		private IDictionary _checkConstraints;
+		private IDictionary _indexes;
 		private string _pkConstraintName;
 		private string _comment;
 		private string _schema;
@@ -23,8 +23,8 @@ namespace ERModel
 		{
 			_elements = new List<ERElement>();
 			_uniqueKeys = new Hashtable();
-			_indexs = new Hashtable();
-			_checkContraints= new Hashtable();
+			_indexes = new Hashtable();
+			_checkConstraints= new Hashtable();
 		}
 
 		/// <summary>
@@ -106,7 +106,7 @@ namespace ERModel
 
 		public IEnumerator CheckConstraintKeysEnumerator()
 		{
-			return _checkContraints.Keys.GetEnumerator();
+			return _checkConstraints.Keys.GetEnumerator();
 		}
 
 		/// <summary>
@@ -115,7 +115,7 @@ namespace ERModel
 		/// </summary>
 		public void AddCheckConstraint(string name, string constraint)
 		{
-			_checkContraints.Add(name, constraint);
+			_checkConstraints.Add(name, constraint);
 		}
 		
 		/// <summary>
@@ -123,7 +123,7 @@ namespace ERModel
 		/// </summary>
 		public string GetCheckConstraints(string constraint)
 		{
-			return (string) _checkContraints[constraint];
+			return (string) _checkConstraints[constraint];
 		}
 
 		/// <summary>
@@ -132,18 +132,18 @@ namespace ERModel
 		/// </summary>
 		public void addIndex(string indexKey, string column)
 		{
-			IList columns = _indexs[indexKey] as IList;
+			IList columns = _indexes[indexKey] as IList;
 			if (columns == null)
 			{
 				columns = new ArrayList();
-				_indexs.Add(indexKey, columns);
+				_indexes.Add(indexKey, columns);
 			}
 			columns.Add(column);
 		}
 
 		public IEnumerator indexKeysEnumerator()
 		{
-			return _indexs.Keys.GetEnumerator();
+			return _indexes.Keys.GetEnumerator();
 		}
 
 		/// <summary>
@@ -151,7 +151,7 @@ namespace ERModel
 		/// </summary>
 		public IEnumerator indexKeyColumnsEnumerator(string indexKey)
 		{
-			object o = _indexs[indexKey];
+			object o = _indexes[indexKey];
 			if (o != null)
 			{
 				return ((IList)o).GetEnumerator();

@@ -135,17 +135,17 @@ namespace ERToDB
                 }
             }
 
-            SQLExport export2 = new SQLExport(properties);
+            SQLExport sqlExport = new SQLExport(properties);
             // With a path the script also goes to that file; export chooses whether it runs on the
             // database.
             if (outputPath != null)
             {
-                export2.DDLOutputFile = outputPath;
-                export2.Execute(ddls.ToArray(), true, export);
+                sqlExport.DDLOutputFile = outputPath;
+                sqlExport.Execute(ddls.ToArray(), true, export);
             }
             else
             {
-                export2.Execute(ddls.ToArray(), false, export);
+                sqlExport.Execute(ddls.ToArray(), false, export);
             }
             return ddls.ToArray();
         }
@@ -239,15 +239,15 @@ namespace ERToDB
                     }
                 }
 
-                SQLExport export2 = new SQLExport(properties);
+                SQLExport sqlExport = new SQLExport(properties);
                 if (outputPath != null)
                 {
-                    export2.DDLOutputFile = outputPath;
-                    export2.Execute(dropDDLs.ToArray(), true, export);
+                    sqlExport.DDLOutputFile = outputPath;
+                    sqlExport.Execute(dropDDLs.ToArray(), true, export);
                 }
                 else
                 {
-                    export2.Execute(dropDDLs.ToArray(), false, export);
+                    sqlExport.Execute(dropDDLs.ToArray(), false, export);
                 }
                 return dropDDLs.ToArray();
 
@@ -351,15 +351,15 @@ namespace ERToDB
                     }
                 }
 
-                SQLExport export2 = new SQLExport(properties);
+                SQLExport sqlExport = new SQLExport(properties);
                 if (outputPath != null)
                 {
-                    export2.DDLOutputFile = outputPath;
-                    export2.Execute(ddls.ToArray(), true, export);
+                    sqlExport.DDLOutputFile = outputPath;
+                    sqlExport.Execute(ddls.ToArray(), true, export);
                 }
                 else
                 {
-                    export2.Execute(ddls.ToArray(), false, export);
+                    sqlExport.Execute(ddls.ToArray(), false, export);
                 }
                 return ddls.ToArray();
 
@@ -391,17 +391,17 @@ namespace ERToDB
                 {
                     EREntity entity = element as EREntity;
                     // A null table means it does not exist in the database yet.
-                    DataTable del = util.GetDataTable(conn, entity.Schema, entity.GetName(), dia, model);
-                    if (del == null)
+                    DataTable table = util.GetDataTable(conn, entity.Schema, entity.GetName(), dia, model);
+                    if (table == null)
                     {
                         ddls.Add(_tableDDLGenerator.generateCreateDDL(entity, dia));
                     }
                     else
                     {
-                        string[] tableTablters = _tableDDLGenerator.generateAlterDDL(entity, del, dia);
-                        for (int i = 0; i < tableTablters.Length; i++)
+                        string[] alterStatements = _tableDDLGenerator.generateAlterDDL(entity, table, dia);
+                        for (int i = 0; i < alterStatements.Length; i++)
                         {
-                            ddls.Add(tableTablters[i]);
+                            ddls.Add(alterStatements[i]);
                         }
                     }
                     string[] comments = _tableDDLGenerator.generateComment((EREntity)element, dia);
@@ -424,15 +424,15 @@ namespace ERToDB
             {
                 if (element is ERForeignKey)
                 {
-                    ERForeignKey f1 = element as ERForeignKey;
+                    ERForeignKey foreignKey = element as ERForeignKey;
                     // The foreign key is looked up by name among the referenced table's
                     // constraints; it is added when that table or constraint is missing.
-                    DataTable f2 = util.GetDataTable(conn, f1.ReferencedSchema, f1.ReferencedTable, dia, model);
+                    DataTable referencedTable = util.GetDataTable(conn, foreignKey.ReferencedSchema, foreignKey.ReferencedTable, dia, model);
                     if (dia.SupportsForeignKeyConstraintInAlterTable)
                     {
-                        if (f2 == null || f2.Constraints[f1.GetName()] == null)
+                        if (referencedTable == null || referencedTable.Constraints[foreignKey.GetName()] == null)
                         {
-                            ddls.Add(_foreignKeyDDLGenerator.GenerateDDL(f1, dia));
+                            ddls.Add(_foreignKeyDDLGenerator.GenerateDDL(foreignKey, dia));
                         }
                     }
                 }
@@ -470,15 +470,15 @@ namespace ERToDB
                 }
             }
 
-            SQLExport export2 = new SQLExport(properties);
+            SQLExport sqlExport = new SQLExport(properties);
             if (outputPath != null)
             {
-                export2.DDLOutputFile = outputPath;
-                export2.Execute(ddls.ToArray(), true, export);
+                sqlExport.DDLOutputFile = outputPath;
+                sqlExport.Execute(ddls.ToArray(), true, export);
             }
             else
             {
-                export2.Execute(ddls.ToArray(), false, export);
+                sqlExport.Execute(ddls.ToArray(), false, export);
             }
             return ddls.ToArray();
         }
@@ -492,11 +492,10 @@ namespace ERToDB
             IList<string> keyList = new List<string>();
             foreach (ERElement element in aModel.Elements)
             {
-                ERElement e = element;
-                if (e is EREntity)
+                if (element is EREntity)
                 {
                     IList<ERColumn> priKeyList = new List<ERColumn>();
-                    IEnumerator<ERElement> itt = ((EREntity)e).GetElementsEnumerator();
+                    IEnumerator<ERElement> itt = ((EREntity)element).GetElementsEnumerator();
                     while (itt.MoveNext())
                     {
                         ERElement tmp = itt.Current;

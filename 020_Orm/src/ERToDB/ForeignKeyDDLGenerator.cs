@@ -47,12 +47,12 @@ namespace ERToDB
 
 			// Columns and RefColumns are paired by index, so Columns[i] references RefColumns[i]
 			// and both arrays must use the same order.
-			string[] refColumnnames = new string[foreignKey.RefColumns.Length]; // Table/Columns
+			string[] refColumnNames = new string[foreignKey.RefColumns.Length]; // Table/Columns
 			string[] columnNames = new string[foreignKey.Columns.Length];
 
-			for(int i=0;  i < refColumnnames.Length;  i++) 
+			for(int i=0;  i < refColumnNames.Length;  i++) 
 			{
-				refColumnnames[i] = DDLGeneratorUtil.QuoteName(foreignKey.RefColumns[i], dialect, quoteSQL);
+				refColumnNames[i] = DDLGeneratorUtil.QuoteName(foreignKey.RefColumns[i], dialect, quoteSQL);
 			}
 			for(int i=0;  i < columnNames.Length;  i++) 
 			{
@@ -66,7 +66,7 @@ namespace ERToDB
 				columnNames,
 				DDLGeneratorUtil.GetQualifiedName(
 				foreignKey.ReferencedSchema,foreignKey.ReferencedTable, dialect, quoteSQL),
-				refColumnnames,
+				refColumnNames,
 				false);
 
 			// A dialect without add-constraint syntax makes the whole result null rather than a
@@ -96,12 +96,12 @@ namespace ERToDB
 			// The name is passed to the dialect as given, so a name that needs quoting must
 			// already be quoted. The table name, by contrast, is quoted according to the model
 			// setting.
-			string var = dialect.GetDropForeignKeyConstraintString(name);
-			if(var==null)
+			string dropConstraint = dialect.GetDropForeignKeyConstraintString(name);
+			if(dropConstraint==null)
 				return null;
 
 			string result = "alter table " + DDLGeneratorUtil.GetQualifiedName(
-				foreignKey.ReferenceSchema,foreignKey.ReferenceTable,dialect, foreignKey.GetModel().getQuoteSQLIdentifier()) + var;
+				foreignKey.ReferenceSchema,foreignKey.ReferenceTable,dialect, foreignKey.GetModel().getQuoteSQLIdentifier()) + dropConstraint;
 			return result;
 		}
 	}

@@ -113,7 +113,7 @@ namespace Orm
 		/// </summary>
 		private void ResolveNativeIDGenerators()
 		{
-            NHibernate.Dialect.Dialect dialet = NHibernate.Dialect.Dialect.GetDialect(_cfg.Properties);
+            NHibernate.Dialect.Dialect dialect = NHibernate.Dialect.Dialect.GetDialect(_cfg.Properties);
 
 			System.Collections.Generic.ICollection<NHibernate.Mapping.PersistentClass> pcList = _cfg.ClassMappings;
 			foreach (NHibernate.Mapping.PersistentClass pc in pcList)
@@ -123,7 +123,7 @@ namespace Orm
                 if (!pc.IsInherited && pc.Identifier.GetType().Equals(typeof(NHibernate.Mapping.SimpleValue)))
 				{
                  NHibernate.Mapping.SimpleValue identifier = pc.Identifier as NHibernate.Mapping.SimpleValue;
-					ResolveIdentifier(identifier, dialet);
+					ResolveIdentifier(identifier, dialect);
 				}
 			}
 			System.Collections.Generic.ICollection<NHibernate.Mapping.Collection> cList = _cfg.CollectionMappings;
@@ -137,17 +137,17 @@ namespace Orm
 
 
 
-						ResolveIdentifier(identifier, dialet);
+						ResolveIdentifier(identifier, dialect);
 				}
 			}
 		}
 
-		private void ResolveIdentifier(NHibernate.Mapping.SimpleValue identifier, NHibernate.Dialect.Dialect dialet)
+		private void ResolveIdentifier(NHibernate.Mapping.SimpleValue identifier, NHibernate.Dialect.Dialect dialect)
 		{
 			if (identifier.IdentifierGeneratorStrategy.Equals("native"))
 			{
                 // The last argument is true only for Int16, Int32 and Int64 identifiers.
-                string strategy = DDLGeneratorUtil.GetIDGenerator("native", dialet, isIntLongShort(identifier.Type.Name));
+                string strategy = DDLGeneratorUtil.GetIDGenerator("native", dialect, isIntLongShort(identifier.Type.Name));
 
 				identifier.IdentifierGeneratorStrategy = strategy;
 				if (strategy.Equals("assigned"))
@@ -162,12 +162,12 @@ namespace Orm
 					NHibernate.Mapping.Column column = null;
 					// Keeps the last column, so a single-column identifier is expected. With no
 					// columns, column stays null and the next statement throws.
-					foreach(NHibernate.Mapping.Column column_Renamed in identifier.ColumnIterator)
+					foreach(NHibernate.Mapping.Column identifierColumn in identifier.ColumnIterator)
 					{
-						column = column_Renamed;
+						column = identifierColumn;
 					}
 
-                    string key = DDLGeneratorUtil.GetIDGeneratorKey(identifier.Table.Schema, identifier.Table.Name, column.Name, strategy, null, dialet, identifier.Table.IsQuoted, column.IsQuoted);
+                    string key = DDLGeneratorUtil.GetIDGeneratorKey(identifier.Table.Schema, identifier.Table.Name, column.Name, strategy, null, dialect, identifier.Table.IsQuoted, column.IsQuoted);
 
 					// The generated key becomes the sequence name, the hilo table name, or
 					// otherwise the column parameter.

@@ -107,7 +107,7 @@ namespace Ormtypemapper
 		private int _postgresqlLength;
 		private int _derbyLength;
 		private int _db2Length;
-		private int _informixLenght;
+		private int _informixLength;
 		private int _cacheLength;
 		private int _sqliteLength;
 		private int _typeGroup = 0;
@@ -199,7 +199,7 @@ namespace Ormtypemapper
 			this._derbyLength = aDerbyLength;
 			this._db2Length = aDB2Length;
 			this._postgresqlLength = aPostgreSQLLength;
-			this._informixLenght = aInformixLength;
+			this._informixLength = aInformixLength;
 			this._cacheLength = aCacheLength;
 			this._sqliteLength = aSQLiteLength;
 		}
@@ -334,7 +334,7 @@ namespace Ormtypemapper
 			}
 			else if (dbType == DBTYPE_INFORMIX)
 			{
-				retVal = this._informixLenght;
+				retVal = this._informixLength;
 			}
 			else if (dbType == DBTYPE_CACHE)
 			{

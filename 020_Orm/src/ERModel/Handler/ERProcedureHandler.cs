@@ -33,10 +33,10 @@ namespace ERModel.Handler
                     }
                     else if ("Parameter".Equals(node.Name))
                     {
-                        ERProcedureParameter pararmeter = ReadERProcedureParameter(model, (XmlElement)node);
-                        if (pararmeter != null)
+                        ERProcedureParameter parameter = ReadERProcedureParameter(model, (XmlElement)node);
+                        if (parameter != null)
                         {
-                            procedure.AddParameter(pararmeter);
+                            procedure.AddParameter(parameter);
                         }
                     }
                 }

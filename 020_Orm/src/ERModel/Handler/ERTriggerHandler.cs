@@ -15,11 +15,11 @@ namespace ERModel.Handler
 			// A node without a name attribute throws here.
 			trigger.SetName(xmlNode.Attributes["name"].Value);
 			XmlElement xmlSql = null;
-			foreach (XmlNode k in xmlNode.ChildNodes)
+			foreach (XmlNode node in xmlNode.ChildNodes)
 			{
-				if (k is XmlElement && "CreateStmt".Equals(k.Name))
+				if (node is XmlElement && "CreateStmt".Equals(node.Name))
 				{
-					xmlSql = (XmlElement) k;
+					xmlSql = (XmlElement) node;
 					break;
 				}
 			}

@@ -21,13 +21,13 @@ namespace ERToDB.Configuration
             // while loading.
             doc.XmlResolver = null;
             doc.Load(fileName);
-            return ParseDocuement(doc);
+            return ParseDocument(doc);
         }
 
         /// <summary>
         /// This method parse documents.
         /// </summary>
-        private IDictionary<string, string> ParseDocuement(XmlDocument xmlDoc)
+        private IDictionary<string, string> ParseDocument(XmlDocument xmlDoc)
         {
             IDictionary<string, string> properties = new Dictionary<string, string>();
 

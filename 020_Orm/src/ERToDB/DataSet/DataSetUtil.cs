@@ -51,16 +51,16 @@ namespace ERToDB.DataSet
             try
             {
                 reader = cmd.ExecuteReader();
-                DataTable _schemaTable = reader.GetSchemaTable();
-                Console.WriteLine(_schemaTable.ExtendedProperties.Count);
+                DataTable schemaTable = reader.GetSchemaTable();
+                Console.WriteLine(schemaTable.ExtendedProperties.Count);
                 Console.WriteLine("*******************************************");
-                Console.WriteLine("constraints : " + _schemaTable.Constraints.Count);
-                Console.WriteLine("Parent relation : " + _schemaTable.ParentRelations.Count);
-                Console.WriteLine("child relation : " + _schemaTable.ChildRelations.Count);
+                Console.WriteLine("constraints : " + schemaTable.Constraints.Count);
+                Console.WriteLine("Parent relation : " + schemaTable.ParentRelations.Count);
+                Console.WriteLine("child relation : " + schemaTable.ChildRelations.Count);
                 Console.WriteLine("*******************************************");
                 reader.Close();
 
-                return _schemaTable;
+                return schemaTable;
             }
             catch (Exception e)
             {

@@ -24,7 +24,7 @@ namespace ERToDB.Decorators
 			ArrayList statements = new ArrayList(aProcedures.Length*2);
 			for(int i=0;i<aProcedures.Length;i++)
 			{
-				ERProcedure procedure =(ERProcedure) aProcedures[i];
+				ERProcedure procedure = aProcedures[i];
 				statements.Add("DROP PROCEDURE "+DDLGeneratorUtil.QuoteName(procedure.GetName(), aDialect, aQuoteSQL));
 				statements.Add(procedure.Statements);
 			}
@@ -44,7 +44,7 @@ namespace ERToDB.Decorators
 			ArrayList statements = new ArrayList(aTriggers.Length*2);
 			for(int i=0;i<aTriggers.Length;i++)
 			{
-				ERTrigger trigger =(ERTrigger) aTriggers[i];
+				ERTrigger trigger = aTriggers[i];
 				statements.Add("DROP TRIGGER "+DDLGeneratorUtil.QuoteName(trigger.GetName(), aDialect, aQuoteSQL));
 				statements.Add(trigger.Statements);
 			}

@@ -9,9 +9,7 @@ using System.Text;
 using System.Runtime.CompilerServices;
 
 
-using NHibernate.Engine;
 using NHibernate.Mapping;
-using NHibernate.SqlCommand;
 
 namespace Orm.Criteria {
     /// <summary>

@@ -175,13 +175,13 @@ namespace Orm.Util
 			base.PostFlush(entities);
 		}
 
-		public override void PreFlush(ICollection entitites)
+		public override void PreFlush(ICollection entities)
 		{
 			if (_userInterceptor != null)
 			{
-				_userInterceptor.PreFlush(entitites);
+				_userInterceptor.PreFlush(entities);
 			}
-			base.PreFlush(entitites);
+			base.PreFlush(entities);
 		}
 
 		public override void SetSession(ISession session)

@@ -80,8 +80,7 @@ namespace Orm.Util
 		/// </summary>
 		public int Size()
 		{
-			int osize=OwnerAdapter.GetSet(OwnerKey).Count;
-			return osize;
+			return OwnerAdapter.GetSet(OwnerKey).Count;
 		}
 
 		public bool IsEmpty()
