@@ -1,5 +1,6 @@
 using System.Collections;
 using NHibernate.Dialect;
+using Ormtypemapper;
 namespace ERToDB
 {
 	/// <summary>
@@ -27,22 +28,22 @@ namespace ERToDB
 		{
 			// Keys are the dialect class's simple Name, so lookups must pass e.g.
 			// typeof(MySQLDialect).Name, not a full type name. Related dialects share a code:
-			// every MySQL variant maps to 2, both MsSql dialects to 8, both Oracle dialects to 16.
-			// Each code is a power of two. Hashtable.Add throws on a repeated key, so each dialect
+			// every MySQL variant maps to DBTYPE_MY_SQL, both MsSql dialects to DBTYPE_MS_SQL, both
+			// Oracle dialects to DBTYPE_ORACLE. Hashtable.Add throws on a repeated key, so each dialect
 			// may appear only once.
 			_dialectDBMap  = new Hashtable();
-			_dialectDBMap.Add( typeof(PostgreSQLDialect).Name, 256 ); 
-			_dialectDBMap.Add( typeof(MsSql2000Dialect).Name,  8 ); 
-			_dialectDBMap.Add( typeof(MySQLDialect).Name,  2 );
-			_dialectDBMap.Add( typeof(MySQLInnoDBDialect).Name,  2 );
-			_dialectDBMap.Add( typeof(MySQLMyISAMDialect).Name,  2 );
-			_dialectDBMap.Add( typeof(MsSql7Dialect).Name,  8 );
-			_dialectDBMap.Add( typeof(Oracle9iDialect).Name,  16 );
-			_dialectDBMap.Add( typeof(Oracle8iDialect).Name,  16 );
-			_dialectDBMap.Add( typeof(DB2Dialect).Name,  1024 );
-			_dialectDBMap.Add( typeof(GenericDialect).Name,  2048 ); 
-			_dialectDBMap.Add( typeof(Cache71Dialect).Name,  4096 );
-			_dialectDBMap.Add( typeof(SQLiteDialect).Name,  8192 );
+			_dialectDBMap.Add( typeof(PostgreSQLDialect).Name, DBType.DBTYPE_POSTGRESQL ); 
+			_dialectDBMap.Add( typeof(MsSql2000Dialect).Name,  DBType.DBTYPE_MS_SQL ); 
+			_dialectDBMap.Add( typeof(MySQLDialect).Name,  DBType.DBTYPE_MY_SQL );
+			_dialectDBMap.Add( typeof(MySQLInnoDBDialect).Name,  DBType.DBTYPE_MY_SQL );
+			_dialectDBMap.Add( typeof(MySQLMyISAMDialect).Name,  DBType.DBTYPE_MY_SQL );
+			_dialectDBMap.Add( typeof(MsSql7Dialect).Name,  DBType.DBTYPE_MS_SQL );
+			_dialectDBMap.Add( typeof(Oracle9iDialect).Name,  DBType.DBTYPE_ORACLE );
+			_dialectDBMap.Add( typeof(Oracle8iDialect).Name,  DBType.DBTYPE_ORACLE );
+			_dialectDBMap.Add( typeof(DB2Dialect).Name,  DBType.DBTYPE_DB2 );
+			_dialectDBMap.Add( typeof(GenericDialect).Name,  DBType.DBTYPE_INFORMIX ); 
+			_dialectDBMap.Add( typeof(Cache71Dialect).Name,  DBType.DBTYPE_CACHE );
+			_dialectDBMap.Add( typeof(SQLiteDialect).Name,  DBType.DBTYPE_SQLITE );
 		}
 
 		/// <summary>

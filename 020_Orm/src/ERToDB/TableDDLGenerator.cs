@@ -71,7 +71,6 @@ namespace ERToDB
                             buf.Append(GetColumnTypeString(column, dbType, dialect));
                         }
                         //get identity string specified by dialect database.
-                        Ormtypemapper.DBType columnType = Ormtypemapper.DBTypeUtil.getDBTypeByID(column.Type);
                         buf.Append(' ').Append(dialect.IdentityColumnString);
                     }
                     else
@@ -304,21 +303,21 @@ namespace ERToDB
             DBType type = DBTypeUtil.getDBTypeByID(aColumn.Type);
             string typeName = type.getDBType(aDatabaseType);
             
-            //Informix
-            if (aDatabaseType == 64)
+            //Sybase
+            if (aDatabaseType == DBType.DBTYPE_SYBASE)
             {
-                //numeric(n,0),n>19 is identity column for informix.
+                //numeric(n,0),n>19 is identity column for Sybase.
                 if (aColumn.PrimaryKey && !typeName.Equals("numeric") && IsIdentityColumn(aColumn, aDialect))
                 {
-                    // Informix identity keys are forced to numeric(19,0), unless the mapped name
+                    // Sybase identity keys are forced to numeric(19,0), unless the mapped name
                     // is already "numeric".
                     return "numeric(19,0)";
                 }
 
-                //Informix,incremental type for table which FK is foreign key for must be bigint.
+                //Sybase,incremental type for table which FK is foreign key for must be bigint.
                 if (aColumn.ForeignKey)
                 {
-                    // A foreign key that points at an Informix identity column also becomes
+                    // A foreign key that points at a Sybase identity column also becomes
                     // numeric(19,0) so both types match. The type checked here is the referenced
                     // column's.
                     ERColumn referencedColumn = aColumn.GetModel().GetColumnByFullName(aColumn.ReferencedColumn);
@@ -333,8 +332,8 @@ namespace ERToDB
                     }
                 }
             }
-            //Sybase
-            else if (aDatabaseType == 2048)
+            //Informix
+            else if (aDatabaseType == DBType.DBTYPE_INFORMIX)
             {
                 //Float Type Problem
                 //float in Informix leads to Accuracy Lost
@@ -466,21 +465,21 @@ namespace ERToDB
         //quote default value if needed.
         private string quoteDefaultValue(ERColumn aColumn, Dialect aDialect)
         {
-            // Type groups 1 to 7 keep their default exactly as written. Any other group is quoted,
-            // unless the value is already quoted or names a dialect function.
+            // The numeric type groups, tinyint to decimal, keep their default exactly as written. Any
+            // other group is quoted, unless the value is already quoted or names a dialect function.
             string defaultValue = aColumn.DefaultValue;
             if (defaultValue != null && defaultValue.Length > 0)
             {
                 DBType columnDBType = DBTypeUtil.getDBTypeByID(aColumn.Type);
                 int columnTypeGroup = columnDBType.TypeGroup;
                 //quoted value for column type:string,character or raw.
-                if (columnTypeGroup != 3
-                        && columnTypeGroup != 4
-                        && columnTypeGroup != 5
-                        && columnTypeGroup != 6
-                        && columnTypeGroup != 7
-                        && columnTypeGroup != 2
-                        && columnTypeGroup != 1)
+                if (columnTypeGroup != DBType.GROUP_INTEGER
+                        && columnTypeGroup != DBType.GROUP_LONG
+                        && columnTypeGroup != DBType.GROUP_FLOAT
+                        && columnTypeGroup != DBType.GROUP_DOUBLE
+                        && columnTypeGroup != DBType.GROUP_DECIMAL
+                        && columnTypeGroup != DBType.GROUP_SMALLINT
+                        && columnTypeGroup != DBType.GROUP_TINYINT)
                 {
                     if (defaultValue.StartsWith("'") && defaultValue.EndsWith("'") )
                     {

@@ -103,9 +103,9 @@ namespace Ormtypemapper
 			DBType gtDBType = null;
 			DBType nullDBType = null;
 			aType = aType.Trim();
-			// For database kind 2048, names that are ambiguous there are renamed, and two datetime
+			// For Informix, names that are ambiguous there are renamed, and two datetime
 			// length codes are turned into a qualifier and a precision.
-			if (aDBType == 2048)
+			if (aDBType == DBType.DBTYPE_INFORMIX)
 			{
 				if (aType.Equals("float"))
 				{
@@ -129,9 +129,9 @@ namespace Ormtypemapper
 			DBType[] arr = DBTypes;
 			for (int i = 0; i < arr.Length; i++)
 			{
-				// Each type is also checked against kind 1, so a match there counts too when the
+				// Each type is also checked against the generic type, so a match there counts too when the
 				// given kind has none.
-				int[] dbTypes = {aDBType, 1};
+				int[] dbTypes = {aDBType, DBType.DBTYPE_GENERIC};
 				for (int j = 0; j < dbTypes.Length; j++)
 				{
 					string str = arr[i].getDBType(dbTypes[j]);
@@ -201,15 +201,15 @@ namespace Ormtypemapper
 		}
 
 		/// <summary>
-		/// Type groups 1 to 4 count as integer types.
+		/// The tinyint, smallint, integer and long groups count as integer types.
 		/// </summary>
 		public static bool isIntType(int aTypeID)
 		{
 			DBType d = getDBTypeByID(aTypeID);
-			if (d.TypeGroup == 4
-				|| d.TypeGroup == 3
-				|| d.TypeGroup == 2
-				|| d.TypeGroup == 1)
+			if (d.TypeGroup == DBType.GROUP_LONG
+				|| d.TypeGroup == DBType.GROUP_INTEGER
+				|| d.TypeGroup == DBType.GROUP_SMALLINT
+				|| d.TypeGroup == DBType.GROUP_TINYINT)
 			{
 				return true;
 			}

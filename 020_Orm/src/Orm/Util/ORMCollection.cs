@@ -26,8 +26,8 @@ namespace Orm.Util
 
 	    /// <summary>
 	    /// ownerKey picks the collection on ownerAdapter, and targetKey picks the reverse reference
-	    /// on each target's adapter. collType 1 sets a single owner on the target and 2 adds to a
-	    /// collection on the target; any other value updates only this side.
+	    /// on each target's adapter. collType KEY_MUL_ONE_TO_MANY sets a single owner on the target and
+	    /// KEY_MUL_MANY_TO_MANY adds to a collection on the target; any other value updates only this side.
 	    /// </summary>
 	    public ORMCollection(object owner,ORMAdapter ownerAdapter,int ownerKey, int targetKey, bool biDirectional, int collType)
 
@@ -63,11 +63,11 @@ namespace Orm.Util
 			// reference stays as it was.
 			if (targetAdapter != null)
 			{
-				if (_collType == 1)
+				if (_collType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
 				{
 					targetAdapter.SetOwner(_owner,_targetKey);
 				}
-				if(_collType == 2)
+				if(_collType == ORMBaseConstants.KEY_MUL_MANY_TO_MANY)
 				{
 					IList ownerCollection = targetAdapter.GetCollection(_targetKey);
 					// A target with no collection under targetKey is skipped without error.
@@ -105,11 +105,11 @@ namespace Orm.Util
 			{
 				if (targetAdapter != null)
 				{
-					if (_collType == 1)
+					if (_collType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
 					{
 						targetAdapter.SetOwner(null,_targetKey);
 					}
-					if(_collType == 2)
+					if(_collType == ORMBaseConstants.KEY_MUL_MANY_TO_MANY)
 					{
 						IList ownerCollection = targetAdapter.GetCollection(_targetKey);
 						if(ownerCollection != null)

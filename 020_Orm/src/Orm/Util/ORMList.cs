@@ -42,13 +42,13 @@ namespace Orm.Util
 			// as it is.
 			if (targetAdapter != null)
 			{	
-				// collType 1 means the target holds a single back-reference to the owner. 2 means
-				// the target holds a collection of owners. Any other value updates only this side.
-				if (_collType == 1)
+				// KEY_MUL_ONE_TO_MANY means the target holds a single back-reference to the owner.
+				// KEY_MUL_MANY_TO_MANY means the target holds a collection of owners. Any other value updates only this side.
+				if (_collType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
 				{
 					targetAdapter.SetOwner(_owner, _targetKey);
 				}			
-				else if (_collType == 2)
+				else if (_collType == ORMBaseConstants.KEY_MUL_MANY_TO_MANY)
 				{
 					IList targetList = targetAdapter.GetList(_targetKey);
 					// The target's list is used if it has one, otherwise its set. With neither,
@@ -86,13 +86,13 @@ namespace Orm.Util
 			_ownerAdapter.GetList(_ownerKey).Remove(target);
 			if (targetAdapter != null)
 			{	
-				if (_collType == 1)
+				if (_collType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
 				{
 					// Clears the target's back-reference without checking that it pointed to this
 					// owner.
 					targetAdapter.SetOwner(null, _targetKey);
 				}
-				else if (_collType == 2)
+				else if (_collType == ORMBaseConstants.KEY_MUL_MANY_TO_MANY)
 				{
 					IList targetList = targetAdapter.GetList(_targetKey);
 					if (targetList == null)
@@ -139,11 +139,11 @@ namespace Orm.Util
 			_ownerAdapter.GetList(_ownerKey).Insert(index, obj);
 			if (targetAdapter != null)
 			{	
-				if (_collType == 1)
+				if (_collType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
 				{
 					targetAdapter.SetOwner(_owner, _targetKey);
 				}
-				else if (_collType == 2)
+				else if (_collType == ORMBaseConstants.KEY_MUL_MANY_TO_MANY)
 				{
 					IList targetList = targetAdapter.GetList(_targetKey);
 					if (targetList == null)

@@ -36,7 +36,7 @@ namespace Orm.Util
         {
             _ownerAdapter.GetMap(_ownerKey).Add(key, target);
             //set owner for one-to-many association collection.
-            if (targetAdapter != null && _collType == 1)
+            if (targetAdapter != null && _collType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
             {
                 targetAdapter.SetOwner(_owner, _targetKey);
             }
@@ -62,7 +62,7 @@ namespace Orm.Util
             // This removes by key. The value passed as target is used as the dictionary key.
             _ownerAdapter.GetMap(_ownerKey).Remove(target);
             //set owner to NULL for one-to-many association collection.
-            if (targetAdapter != null && _collType == 1)
+            if (targetAdapter != null && _collType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
             {
                 // For one-to-many, the target's owner is cleared under _targetKey, whether or not
                 // the key was present.

@@ -6,8 +6,8 @@ namespace Orm.Util
 
 	/// <summary>
 	/// Wraps one set held by the owner's adapter and, on add and remove, updates the other side of
-	/// the link. CollType 1 sets the target's single owner reference; CollType 2 edits the target's
-	/// own set. Any other value updates only this side.
+	/// the link. CollType KEY_MUL_ONE_TO_MANY sets the target's single owner reference;
+	/// KEY_MUL_MANY_TO_MANY edits the target's own set. Any other value updates only this side.
 	/// </summary>
 	public class ORMSet
 	{
@@ -45,11 +45,11 @@ namespace Orm.Util
 			OwnerAdapter.GetSet(OwnerKey).Add(target);
 			if (targetAdapter != null)
 			{		
-				if(CollType == 1)
+				if(CollType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
 				{
 					targetAdapter.SetOwner(Owner, TargetKey);
 				} 
-				else if(CollType == 2)
+				else if(CollType == ORMBaseConstants.KEY_MUL_MANY_TO_MANY)
 				{
 					ISet sSet = targetAdapter.GetSet(TargetKey);
 					
@@ -89,18 +89,18 @@ namespace Orm.Util
 		}
 
 		/// <summary>
-		/// For CollType 1 the target's owner is cleared by setting it to null.
+		/// For KEY_MUL_ONE_TO_MANY the target's owner is cleared by setting it to null.
 		/// </summary>
 		protected void Remove(object target, ORMAdapter targetAdapter)
 		{
 			OwnerAdapter.GetSet(OwnerKey).Remove(target);
 			if (targetAdapter != null)
 			{
-				if(CollType==1)
+				if(CollType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
 				{
 					targetAdapter.SetOwner(null, TargetKey);
 				}
-				else if(CollType == 2)
+				else if(CollType == ORMBaseConstants.KEY_MUL_MANY_TO_MANY)
 				{
 					ISet sSet = targetAdapter.GetSet(TargetKey);
 					
