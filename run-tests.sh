@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds every part, then runs the first commit's tests (011_DALTest) and the tests under tests/
+# Builds every part, then runs the first commit's tests (DALTest) and the tests under tests/
 # with Debian's NUnit 2.6.4 console. Prints "N passed, N failed" and exits non-zero on a failure.
 set -u
 cd "$(dirname "$0")"
@@ -11,13 +11,13 @@ run() { # folder with the test assembly, assembly name
   results+=("$1/TestResult.xml")
 }
 # Fixture data of the first commit's tests: a fresh SQLite file beside the test assembly.
-rm -f 011_DALTest/bin/Debug/dal.db
-sqlite3 011_DALTest/bin/Debug/dal.db < 011_DALTest/data/fixture.sql
-run 011_DALTest/bin/Debug DALTest.dll
+rm -f DALTest/bin/Debug/dal.db
+sqlite3 DALTest/bin/Debug/dal.db < DALTest/data/fixture.sql
+run DALTest/bin/Debug DALTest.dll
 # The cricket site, with a new database, for the web tests; stopped by the ids it started.
 site_run=$(mktemp -d)
-rm -f 014_TELSALIACricketWeb/App_Data/cricket.db
-PORT=18014 FCGI_PORT=19014 RUN_DIR=$site_run bash 014_TELSALIACricketWeb/start.sh
+rm -f TELSALIA.Cricket.Web/App_Data/cricket.db
+PORT=18014 FCGI_PORT=19014 RUN_DIR=$site_run bash TELSALIA.Cricket.Web/start.sh
 export CRICKET_SITE=http://127.0.0.1:18014/
 run tests/bin/Debug Backend.Tests.dll
 kill $(cat "$site_run/fastcgi.pid" "$site_run/nginx.pid") 2>/dev/null

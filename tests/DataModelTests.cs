@@ -14,7 +14,7 @@ namespace Backend.Tests
         public void EnrollmentsOfOneStudentInOneCourseOnTwoDatesStayApart()
         {
             Folders.Fresh("tests/bin/Debug");
-            Folders.Sql("cricket.db", "011_DALTest/data/fixture.sql");
+            Folders.Sql("cricket.db", "DALTest/data/fixture.sql");
             using (var factory = new Configuration().Configure().AddAssembly(typeof(CourseInfo).Assembly).BuildSessionFactory())
             {
                 using (var session = factory.OpenSession())

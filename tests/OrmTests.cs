@@ -22,7 +22,7 @@ namespace Backend.Tests
     {
         private static string ModelFile
         {
-            get { return Path.Combine(Folders.Root, "020_Orm/example/ormmapping/Shop.erd.xml"); }
+            get { return Path.Combine(Folders.Root, "Orm/example/ormmapping/Shop.erd.xml"); }
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Backend.Tests
         /// </summary>
         private static string ShopFolder()
         {
-            var dir = Folders.Fresh("020_Orm/example", "ormmapping/Shop.erd.xml");
+            var dir = Folders.Fresh("Orm/example", "ormmapping/Shop.erd.xml");
             System.Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(dir, "bin/Debug")).FullName;
             return dir;
         }

@@ -8,13 +8,13 @@ namespace Backend.Tests
     {
         private static string RunWithKey(string keyPath)
         {
-            var registry = Folders.Fresh("003_SDERunner/bin/Debug");
+            var registry = Folders.Fresh("SDERunner/bin/Debug");
             var key = Path.Combine(registry, "LocalMachine", keyPath);
             Directory.CreateDirectory(key);
             File.WriteAllText(Path.Combine(key, "values.xml"),
                 "<values><value name=\"InstallDir\" type=\"string\">" +
                 Path.Combine(Folders.Root, "stubs/devenv/bin/Debug") + "/</value></values>");
-            return Folders.Run("mono", Path.Combine(Folders.Root, "003_SDERunner/bin/Debug/SDERunner.exe"), "",
+            return Folders.Run("mono", Path.Combine(Folders.Root, "SDERunner/bin/Debug/SDERunner.exe"), "",
                 info => info.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry);
         }
 

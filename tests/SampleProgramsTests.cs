@@ -17,7 +17,7 @@ namespace Backend.Tests
         [Test]
         public void PersonServiceSavesFindsUpdatesAndDeletesAPerson()
         {
-            Folders.Fresh("004_NHibernateSampleUI/bin/Debug", "hibernate.cfg.xml");
+            Folders.Fresh("NHibernate.Sample.UI/bin/Debug", "hibernate.cfg.xml");
             var service = new PersonService();
             var person = new Person { Id = System.Guid.NewGuid().ToString(), Name = "张三", Age = 19 };
 
@@ -39,7 +39,7 @@ namespace Backend.Tests
         [Test]
         public void CustomerLogicReturnsTheStoredCustomers()
         {
-            Folders.Fresh("009_NHibernateSampleOutput/bin/Debug", "Config/hibernate.cfg.xml");
+            Folders.Fresh("NHibernate.Sample.Output/bin/Debug", "Config/hibernate.cfg.xml");
             Folders.Sql("customers.db", "stubs/customers.sql");
 
             var ids = new CustomerLogic().GetAll().Select(c => c.CustomerID).OrderBy(c => c).ToArray();
@@ -53,8 +53,8 @@ namespace Backend.Tests
         [Test]
         public void ConsoleAppLogsBothMessagesAroundTheFactory()
         {
-            var bin = Path.Combine(Folders.Root, "008_ConsoleApp/bin/Debug");
-            Folders.Fresh("008_ConsoleApp/bin/Debug");
+            var bin = Path.Combine(Folders.Root, "ConsoleApp/bin/Debug");
+            Folders.Fresh("ConsoleApp/bin/Debug");
 
             var output = Folders.Run("mono", Path.Combine(bin, "ConsoleApp.exe"), "x");
 
@@ -66,7 +66,7 @@ namespace Backend.Tests
         [Test]
         public void NHibernateHelperSessionUpdatesUserSeven()
         {
-            Folders.Fresh("017_NHibernate/bin/Debug", "NHibernateConfiguration/NHibernate.cfg.xml");
+            Folders.Fresh("NHibernateStudy/bin/Debug", "NHibernateConfiguration/NHibernate.cfg.xml");
             Folders.Sql("users.db", "stubs/users.sql");
 
             using (ISession session = NHibernateHelper.OpenSession())
@@ -84,8 +84,8 @@ namespace Backend.Tests
         [Test]
         public void NHibernateStudyReportsAMissingConfiguration()
         {
-            var bin = Path.Combine(Folders.Root, "017_NHibernate/bin/Debug");
-            Folders.Fresh("017_NHibernate/bin/Debug");
+            var bin = Path.Combine(Folders.Root, "NHibernateStudy/bin/Debug");
+            Folders.Fresh("NHibernateStudy/bin/Debug");
 
             var output = Folders.Run("mono", Path.Combine(bin, "NHibernateStudy.exe"), "x");
 
