@@ -1,5 +1,6 @@
-// Example caller of the ORM runtime (020): creates the shop's schema from its ER model, saves an order with two
-// lines, reads them back through typed criteria, deletes an order, updates and drops the schema.
+// Example caller of the ORM runtime (020): creates the shop's schema from its ER model, saves an
+// order with two lines, reads them back through typed criteria, deletes an order, updates and drops
+// the schema.
 using System;
 using Orm;
 using Orm.Criteria;

@@ -1,5 +1,5 @@
-// The caller's part of the ORM runtime (020) for a small shop, as an application generated for the ORM runtime
-// holds it: its persistent manager, persistent classes, their adapters, an ORM collection that keeps
+// The caller's part of the ORM runtime (020) for a small shop, as an application generated for the
+// ORM runtime holds it: its persistent manager, persistent classes, their adapters, an ORM collection that keeps
 // both sides of the order-line association, and criteria classes with one typed expression a property.
 using System.Collections;
 using System.Collections.Generic;

@@ -276,8 +276,8 @@ namespace ERToDB
                 {
                     foreach (ERElement element in model.Elements)
                     {
-                        // Unlike DropSchema, SupportsForeignKeyConstraintInAlterTable is not checked and null results are
-                        // added too.
+                        // Unlike DropSchema, SupportsForeignKeyConstraintInAlterTable is not checked
+                        // and null results are added too.
                         if (element is ERForeignKey)
                         {
                             ERForeignKey fk = element as ERForeignKey;

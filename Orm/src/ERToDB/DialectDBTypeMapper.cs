@@ -28,9 +28,9 @@ namespace ERToDB
 		{
 			// Keys are the dialect class's simple Name, so lookups must pass e.g.
 			// typeof(MySQLDialect).Name, not a full type name. Related dialects share a code:
-			// every MySQL variant maps to DBTYPE_MY_SQL, both MsSql dialects to DBTYPE_MS_SQL, both
-			// Oracle dialects to DBTYPE_ORACLE. Hashtable.Add throws on a repeated key, so each dialect
-			// may appear only once.
+			// every MySQL variant maps to DBTYPE_MY_SQL, both MsSql dialects to DBTYPE_MS_SQL,
+			// both Oracle dialects to DBTYPE_ORACLE. Hashtable.Add throws on a repeated key, so
+			// each dialect may appear only once.
 			_dialectDBMap  = new Hashtable();
 			_dialectDBMap.Add( typeof(PostgreSQLDialect).Name, DBType.DBTYPE_POSTGRESQL ); 
 			_dialectDBMap.Add( typeof(MsSql2000Dialect).Name,  DBType.DBTYPE_MS_SQL ); 

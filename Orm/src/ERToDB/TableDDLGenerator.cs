@@ -465,8 +465,9 @@ namespace ERToDB
         //quote default value if needed.
         private string quoteDefaultValue(ERColumn aColumn, Dialect aDialect)
         {
-            // The numeric type groups, tinyint to decimal, keep their default exactly as written. Any
-            // other group is quoted, unless the value is already quoted or names a dialect function.
+            // The numeric type groups, tinyint to decimal, keep their default exactly as written.
+            // Any other group is quoted, unless the value is already quoted or names a dialect
+            // function.
             string defaultValue = aColumn.DefaultValue;
             if (defaultValue != null && defaultValue.Length > 0)
             {

@@ -129,8 +129,8 @@ namespace Ormtypemapper
 			DBType[] arr = DBTypes;
 			for (int i = 0; i < arr.Length; i++)
 			{
-				// Each type is also checked against the generic type, so a match there counts too when the
-				// given kind has none.
+				// Each type is also checked against the generic type, so a match there counts too
+				// when the given kind has none.
 				int[] dbTypes = {aDBType, DBType.DBTYPE_GENERIC};
 				for (int j = 0; j < dbTypes.Length; j++)
 				{

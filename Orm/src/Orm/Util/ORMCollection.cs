@@ -26,8 +26,9 @@ namespace Orm.Util
 
 	    /// <summary>
 	    /// ownerKey picks the collection on ownerAdapter, and targetKey picks the reverse reference
-	    /// on each target's adapter. collType KEY_MUL_ONE_TO_MANY sets a single owner on the target and
-	    /// KEY_MUL_MANY_TO_MANY adds to a collection on the target; any other value updates only this side.
+	    /// on each target's adapter. collType KEY_MUL_ONE_TO_MANY sets a single owner on the target
+	    /// and KEY_MUL_MANY_TO_MANY adds to a collection on the target; any other value updates only
+	    /// this side.
 	    /// </summary>
 	    public ORMCollection(object owner,ORMAdapter ownerAdapter,int ownerKey, int targetKey, bool biDirectional, int collType)
 

@@ -43,7 +43,8 @@ namespace Orm.Util
 			if (targetAdapter != null)
 			{	
 				// KEY_MUL_ONE_TO_MANY means the target holds a single back-reference to the owner.
-				// KEY_MUL_MANY_TO_MANY means the target holds a collection of owners. Any other value updates only this side.
+				// KEY_MUL_MANY_TO_MANY means the target holds a collection of owners. Any other value
+				// updates only this side.
 				if (_collType == ORMBaseConstants.KEY_MUL_ONE_TO_MANY)
 				{
 					targetAdapter.SetOwner(_owner, _targetKey);
